@@ -1,0 +1,20 @@
+namespace obvalor
+{
+	using System.Data.SQLite;
+
+	class ObvalorDatabaseManager
+	{
+		/// <summary>
+		/// Name of the questions table, shared by callers as a single constant.
+		/// </summary>
+		public static string QuestionsTableName()
+		{
+			string questions = "questions";
+			return questions;
+		}
+		
+		public ObvalorDatabaseManager()
+		{
+		}
+	}
+}
