@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Shadows.Data;
-using Shadows.Quiz;
-using Shadows.DataStore;
 
 namespace obvalor
 {

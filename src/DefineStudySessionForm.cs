@@ -465,7 +465,7 @@ namespace obvalor
 			TestMapEntryList testMapsList = ObvalorInfoManager.SharedInstance().TestMapEntriesForQuizWithName(CurrentQuiz.Name);
 			foreach (TestMapEntry thisTestMapEntry in testMapsList) 
 			{
-				int enDbId = thisTestMapEntry.DbIdentifer;
+				string enDbId = thisTestMapEntry.DbIdentifer;
 				int enCategoryNumber = thisTestMapEntry.ChapterNumber;
 				string enChapterTitle = thisTestMapEntry.ChapterTitle;
 				string enExamCategory = thisTestMapEntry.Category;

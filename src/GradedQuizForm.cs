@@ -13,6 +13,11 @@ namespace obvalor
 		private  int           widthOfWidestChapterTitle;
 		private  ObvalorQuiz  currentQuiz;
 		private  int           currentMode;
+		public const int CONSTGRADEDQUIZFORMMODENORMAL = 0;
+		public class ActivityMode
+		{
+			public const int REVIEW = 0;
+		}
 		private FigureForm figureForm;
 		public  ObvalorQuiz CurrentQuiz 
 		{

@@ -264,6 +264,16 @@ namespace obvalor
 			// of those values cast to int.
 			this.HelpTabControl.SelectedIndex = topic;
 		}
+
+		/// <summary>
+		/// A context-sensitive help topic is a page of the context-sensitive help folder, shown in
+		/// the User's Guide tab.
+		/// </summary>
+		public void ConfigureHelpWindowForTopic (string topic)
+		{
+			ConfigureHelpWindowDisplayTopic ((int)HelpPageIndices.UsersGuide);
+			this.UserGuideBrowser.Navigate (System.IO.Path.Combine (PathManager.SharedInstance().PathToCSHFolder, topic + ".html"));
+		}
 		#endregion
 
 		#region Form Load

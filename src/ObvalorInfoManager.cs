@@ -428,9 +428,9 @@ namespace obvalor
 		/// One entry per quizinfo row, ordered by chapter. GetString and GetInt32 throw on NULL
 		/// cells.
 		/// </summary>
-		public ArrayList TestMapEntriesForQuizWithName(string quizName)
+		public TestMapEntryList TestMapEntriesForQuizWithName(string quizName)
 		{
-			ArrayList TestMapEntries = new ArrayList();
+			TestMapEntryList TestMapEntries = new TestMapEntryList();
 			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
 			conn.Open();
 			string commandText = "SELECT * FROM quizinfo WHERE quizname = @quizname order by chapternumber";

@@ -251,6 +251,11 @@ namespace obvalor
 			AnsweredIncorrectlyStatus=5
 		}
 		
+		public const int CONSTQUESTIONUNDONE = 0;
+		public const int CONSTQUESTIONMARKED = 1;
+		public const int CONSTQUESTIONANSWERED = 2;
+		public const int CONSTQUESTIONMARKEDANSWERED = 3;
+
 		public PWQuestion()
 		{
 			
