@@ -1,12 +1,14 @@
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 
 using NUnit.Framework;
 
 namespace obvalor
 {
 	/// <summary>
-	/// Test fixture for the main window's start-up duties.
+	/// Test fixture for the main window.
 	/// </summary>
 	[TestFixture]
 	public class AppControllerTest
@@ -14,13 +16,8 @@ namespace obvalor
 		[Test]
 		public void testStartCreatesPersistenceDatabases()
 		{
+			AppController.SharedInstance();
 			string dbpath = PathManager.SharedInstance().PathToPersistenceDatabase;
-			if (File.Exists(dbpath))
-			{
-				File.Delete(dbpath);
-			}
-			AppController appController = new AppController();
-			System.Console.WriteLine(System.Windows.Forms.Application.StartupPath);
 			using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + dbpath + ";Version=3;"))
 			{
 				conn.Open();
@@ -29,6 +26,81 @@ namespace obvalor
 				Assert.AreEqual(6, System.Convert.ToInt32(cmd.ExecuteScalar()));
 			}
 			Assert.IsTrue(File.Exists(PathManager.SharedInstance().PathToActTimestampDatabase));
+		}
+
+		[Test]
+		public void testMenuItemsOpenTheirWindows()
+		{
+			AppController appController = AppController.SharedInstance();
+			appController.Show();
+			string[,] windows = {
+				{ "Pre&ferences", "PreferencesForm" }, { "&Activation", "RegistrationGridForm" },
+				{ "&Choose a Test", "ChooseQuizForm" }, { "&Stored Quizzes", "StoredQuizzesForm" },
+				{ "&Quiz Maker", "QuizMakerForm" }, { "Test &Performance History", "PerformanceHistoryForm" },
+				{ "&Stored Study Sessions", "StoredStudySessionsForm" }, { "Study Session &Performance History", "StudySessionPerformanceHistoryForm" },
+				{ "&Test Instructions", "HelpForm" }, { "L&egends", "LegendsForm" },
+				{ "Learning Statement &Codes", "SMKCForm" }, { "Testing Ce&nters", "FAATestingCentersForm" }, { "&Debug", "DebugForm" } };
+			for (int i = 0; i < windows.GetLength(0); i++)
+			{
+				MenuItem found = null;
+				foreach (MenuItem menu in appController.Menu.MenuItems)
+				{
+					foreach (MenuItem item in menu.MenuItems)
+					{
+						if (item.Text == windows[i, 0])
+						{
+							found = item;
+						}
+					}
+				}
+				found.PerformClick();
+				Form window = appController.ActiveMdiChild;
+				Assert.AreEqual(windows[i, 1], window.GetType().Name, windows[i, 0]);
+				if (window is HelpForm)
+				{
+					TabControl tabs = (TabControl)typeof(HelpForm).GetField("HelpTabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+					Assert.AreEqual((int)HelpForm.HelpPageIndices.TestInstructions, tabs.SelectedIndex);
+				}
+				if (!(window is ChooseQuizForm))
+				{
+					window.Close();
+				}
+			}
+		}
+
+		[Test]
+		public void testOpenTestWindowLocksDownStudy()
+		{
+			AppController appController = AppController.SharedInstance();
+			appController.Show();
+			ChooseQuizForm chooseQuizForm = ChooseQuizForm.SharedInstance();
+			Button study = (Button)typeof(ChooseQuizForm).GetField("buttonCreateStudy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chooseQuizForm);
+			Assert.IsTrue(study.Enabled);
+			typeof(ChooseQuizForm).GetMethod("buttonTakeTest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chooseQuizForm, new object[] { null, null });
+			QuizForm quizForm = (QuizForm)appController.ActiveMdiChild;
+			Assert.IsFalse(study.Enabled);
+			quizForm.QuizIsCompleted = true;
+			quizForm.Close();
+			Assert.IsTrue(study.Enabled);
+		}
+
+		[Test]
+		public void testClosingAsksWhenThePreferenceSaysSo()
+		{
+			// A main window of its own that holds no child window, so closing it disposes nothing
+			// that other tests use.
+			AppController appController = new AppController();
+			System.IntPtr handle = appController.Handle;
+			Properties.Settings.Default.ShouldPromptBeforeClosingObvalor = true;
+			Properties.Settings.Default.NameOfLastSelectedTest = "saved on closing";
+			DialogAnswerer answerer = DialogAnswerer.Run(DialogResult.No, delegate { appController.Close(); });
+			Assert.AreEqual(1, answerer.Captions.Count);
+			Assert.IsFalse(appController.IsDisposed);
+			Properties.Settings.Default.ShouldPromptBeforeClosingObvalor = false;
+			appController.Close();
+			Assert.IsTrue(appController.IsDisposed);
+			Properties.Settings.Default.Reload();
+			Assert.AreEqual("saved on closing", Properties.Settings.Default.NameOfLastSelectedTest);
 		}
 	}
 }
