@@ -270,6 +270,7 @@ namespace obvalor {
 				quizDescriptorAlreadyExists = true;
 			}
 
+			reader.Close();
 			conn.Close();
 
 
@@ -309,6 +310,7 @@ namespace obvalor {
 				quizDescriptorAlreadyExists = true;
 			}
 
+			reader.Close();
 			conn.Close();
 
 
