@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-
 namespace obvalor
 {
 	public partial class DebugForm : Form
