@@ -127,6 +127,7 @@ namespace obvalor {
 			this.cbHighlightCorrectAnswer.Size = new System.Drawing.Size(320, 20);
 			this.cbHighlightCorrectAnswer.TabIndex = 5;
 			this.cbHighlightCorrectAnswer.Text = "Highlight correct answer";
+			this.cbHighlightCorrectAnswer.CheckedChanged += new System.EventHandler(this.cbHighlightCorrectAnswer_CheckedChanged);
 			// 
 			// cbShowCorrectAnswerOnly
 			// 
