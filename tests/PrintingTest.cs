@@ -1,0 +1,160 @@
+using System;
+using System.Collections;
+using System.Drawing.Printing;
+using System.Reflection;
+using System.Windows.Forms;
+
+using NUnit.Framework;
+
+namespace obvalor
+{
+	/// <summary>
+	/// Test fixture for printing. Each document is previewed and printed from its window; the
+	/// stand-in printer (stubs/printer.sh) must be set up, or every printer class throws.
+	/// </summary>
+	[TestFixture]
+	public class PrintingTest
+	{
+		private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		private static void Click(Form window, string handler)
+		{
+			window.GetType().GetMethod(handler, Private).Invoke(window, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// Clicks a Preview button, takes the document from the preview dialog it opens and closes
+		/// that, then draws the document again as the preview does and returns its pages.
+		/// </summary>
+		private static PreviewPageInfo[] PreviewPages(Form window, string handler)
+		{
+			PrintDocument previewed = null;
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				foreach (Form form in new ArrayList(Application.OpenForms))
+				{
+					if (form is PrintPreviewDialog)
+					{
+						previewed = ((PrintPreviewDialog)form).Document;
+						form.Close();
+					}
+				}
+			};
+			timer.Start();
+			Click(window, handler);
+			timer.Stop();
+			PreviewPrintController controller = new PreviewPrintController();
+			previewed.PrintController = controller;
+			previewed.Print();
+			return controller.GetPreviewPageInfo();
+		}
+
+		/// <summary>
+		/// Clicks a Print button and confirms the print dialog; only that dialog may open, no
+		/// "Print error" message.
+		/// </summary>
+		private static void AssertPrints(Form window, string handler)
+		{
+			DialogAnswerer answerer = DialogAnswerer.Run(DialogResult.OK, delegate { Click(window, handler); });
+			Assert.AreEqual(new string[] { "Print" }, answerer.Captions.ToArray(), handler);
+		}
+
+		/// <summary>
+		/// Opens the quiz printer on the 12-question demo test, as the stored quizzes window does.
+		/// </summary>
+		private static QuizPrinterForm OpenQuizPrinter(out ObvalorQuiz quiz)
+		{
+			ObvalorQuiz drawn = ObvalorInfoManager.SharedInstance().QuizWithName("Weather Basics Test");
+			drawn.UserDefinedName = "Printing test";
+			drawn.InitializeForQuizSession();
+			quiz = ObvalorQuiz.QuizFromQuizDescriptorXML(drawn.QuizDescriptorXML());
+			QuizPrinterForm form = new QuizPrinterForm();
+			form.QuizToPrint = quiz;
+			form.MdiParent = AppController.SharedInstance();
+			form.Show();
+			return form;
+		}
+
+		[Test]
+		public void testQuiz()
+		{
+			ObvalorQuiz quiz;
+			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewQuiz_Click");
+			Assert.AreEqual(2, pages.Length);
+			AssertPrints(form, "btnPrintQuiz_Click");
+			form.Close();
+		}
+
+		[Test]
+		public void testAnswerSheet()
+		{
+			ObvalorQuiz quiz;
+			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewAnswerSheet_Click");
+			Assert.AreEqual(1, pages.Length);
+			AssertPrints(form, "btnPrintAnswerSheet_Click");
+			form.Close();
+		}
+
+		[Test]
+		public void testMasterKey()
+		{
+			ObvalorQuiz quiz;
+			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewInstructorMasterKey_Click");
+			Assert.AreEqual(1, pages.Length);
+			AssertPrints(form, "btnPrintInstructorMasterKey_Click");
+			form.Close();
+		}
+
+		[Test]
+		public void testInstructorKey()
+		{
+			ObvalorQuiz quiz;
+			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			PreviewPageInfo[] pages = PreviewPages(form, "btnPreviewInstructorKey_Click");
+			Assert.AreEqual(2, pages.Length);
+			AssertPrints(form, "btnPrintInstructorKey_Click");
+			form.Close();
+		}
+
+		/// <summary>
+		/// Takes and submits the demo test; File > Print Performance Chart prints its chart from
+		/// the graded test window, and from the performance history with that test selected, as
+		/// the history's own Preview and Print buttons do.
+		/// </summary>
+		[Test]
+		public void testPerformanceChart()
+		{
+			AppController appController = AppController.SharedInstance();
+			appController.Show();
+			Click(ChooseQuizForm.SharedInstance(), "buttonTakeTest_Click");
+			QuizForm quizForm = (QuizForm)appController.ActiveMdiChild;
+			ObvalorQuiz quiz = quizForm.CurrentQuiz;
+			DialogAnswerer.Run(DialogResult.OK, delegate { Click(quizForm, "btnFinish_Click"); });
+			Assert.IsInstanceOf(typeof(GradedQuizForm), appController.ActiveMdiChild);
+			AssertPrints(appController, "miPrint_Click");
+			appController.ActiveMdiChild.Close();
+
+			Click(appController, "miPerformanceHistory_Click");
+			PerformanceHistoryForm history = (PerformanceHistoryForm)appController.ActiveMdiChild;
+			ArrayList items = (ArrayList)typeof(PerformanceHistoryForm).GetField("gradedQuizListBoxItems", Private).GetValue(history);
+			ListBox list = (ListBox)typeof(PerformanceHistoryForm).GetField("lbGradedQuizzes", Private).GetValue(history);
+			for (int i = 0; i < items.Count; i++)
+			{
+				if (((QuizInfoObject)items[i]).UniqueID == quiz.UniqueID)
+				{
+					list.SelectedIndex = i;
+				}
+			}
+			Assert.AreEqual(1, PreviewPages(history, "btnPreview_Click").Length);
+			AssertPrints(history, "btnPrintPerformanceChart_Click");
+			AssertPrints(appController, "miPrint_Click");
+			history.Close();
+			GradedQuizzesDatabaseManager.SharedInstance().DeleteQuizDescriptorWithUniqueID(quiz.UniqueID);
+		}
+	}
+}
