@@ -64,14 +64,13 @@ namespace obvalor
 		/// <summary>
 		/// Opens the quiz printer on the 12-question demo test, as the stored quizzes window does.
 		/// </summary>
-		private static QuizPrinterForm OpenQuizPrinter(out ObvalorQuiz quiz)
+		private static QuizPrinterForm OpenQuizPrinter()
 		{
 			ObvalorQuiz drawn = ObvalorInfoManager.SharedInstance().QuizWithName("Weather Basics Test");
 			drawn.UserDefinedName = "Printing test";
 			drawn.InitializeForQuizSession();
-			quiz = ObvalorQuiz.QuizFromQuizDescriptorXML(drawn.QuizDescriptorXML());
 			QuizPrinterForm form = new QuizPrinterForm();
-			form.QuizToPrint = quiz;
+			form.QuizToPrint = ObvalorQuiz.QuizFromQuizDescriptorXML(drawn.QuizDescriptorXML());
 			form.MdiParent = AppController.SharedInstance();
 			form.Show();
 			return form;
@@ -80,8 +79,7 @@ namespace obvalor
 		[Test]
 		public void testQuiz()
 		{
-			ObvalorQuiz quiz;
-			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			QuizPrinterForm form = OpenQuizPrinter();
 			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewQuiz_Click");
 			Assert.AreEqual(2, pages.Length);
 			AssertPrints(form, "btnPrintQuiz_Click");
@@ -91,8 +89,7 @@ namespace obvalor
 		[Test]
 		public void testAnswerSheet()
 		{
-			ObvalorQuiz quiz;
-			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			QuizPrinterForm form = OpenQuizPrinter();
 			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewAnswerSheet_Click");
 			Assert.AreEqual(1, pages.Length);
 			AssertPrints(form, "btnPrintAnswerSheet_Click");
@@ -102,8 +99,7 @@ namespace obvalor
 		[Test]
 		public void testMasterKey()
 		{
-			ObvalorQuiz quiz;
-			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			QuizPrinterForm form = OpenQuizPrinter();
 			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewInstructorMasterKey_Click");
 			Assert.AreEqual(1, pages.Length);
 			AssertPrints(form, "btnPrintInstructorMasterKey_Click");
@@ -113,8 +109,7 @@ namespace obvalor
 		[Test]
 		public void testInstructorKey()
 		{
-			ObvalorQuiz quiz;
-			QuizPrinterForm form = OpenQuizPrinter(out quiz);
+			QuizPrinterForm form = OpenQuizPrinter();
 			PreviewPageInfo[] pages = PreviewPages(form, "btnPreviewInstructorKey_Click");
 			Assert.AreEqual(2, pages.Length);
 			AssertPrints(form, "btnPrintInstructorKey_Click");
