@@ -23,6 +23,7 @@ namespace obvalor
 		private System.Windows.Forms.Button btnRetrieveQuestionsInRange;
 		private System.Windows.Forms.Button btnPrintQuiz;
 		private System.Windows.Forms.Button btnExportQuiz;
+		private System.Windows.Forms.Button btnOneStepCreateQuiz;
 		private System.Windows.Forms.Panel SearchForQuestionPanel;
 		private System.Windows.Forms.Panel QuestionDetailPanel;
 		private System.Windows.Forms.Panel BuildQuizPanel;
@@ -86,10 +87,14 @@ namespace obvalor
 			}
 		}
 		public event System.EventHandler NumberOfSearchHitsChanged;
+		// Raised with the count, so the ">>" binding to SearchResultsHasQuestions is re-read.
+		public event System.EventHandler SearchResultsHasQuestionsChanged;
 		protected virtual void OnNumberOfSearchHitsChanged()
 		{
 			if (NumberOfSearchHitsChanged != null)
 				NumberOfSearchHitsChanged(this, EventArgs.Empty);
+			if (SearchResultsHasQuestionsChanged != null)
+				SearchResultsHasQuestionsChanged(this, EventArgs.Empty);
 		}
 
 		public bool CustomQuizHasQuestions
@@ -127,10 +132,15 @@ namespace obvalor
 		}
 		private System.Windows.Forms.Label lblNumberOfQuestionsInCustomQuiz;
 		public event System.EventHandler NumberOfQuestionsInCustomQuizChanged;
+		// Raised with the count, so the bindings to CustomQuizHasQuestions (save, print, export,
+		// remove all, shuffle) are re-read.
+		public event System.EventHandler CustomQuizHasQuestionsChanged;
 		protected virtual void OnNumberOfQuestionsInCustomQuizChanged()
 		{
 			if (NumberOfQuestionsInCustomQuizChanged != null)
 				NumberOfQuestionsInCustomQuizChanged(this, EventArgs.Empty);
+			if (CustomQuizHasQuestionsChanged != null)
+				CustomQuizHasQuestionsChanged(this, EventArgs.Empty);
 		}
 	
 
@@ -298,6 +308,7 @@ namespace obvalor
 			this.lblBuildACustomQuiz = new System.Windows.Forms.Label();
 			this.lblQuestionDetail = new System.Windows.Forms.Label();
 			this.lblInvisFaaFigure = new System.Windows.Forms.Label();
+			this.btnOneStepCreateQuiz = new System.Windows.Forms.Button();
 			this.SearchForQuestionPanel.SuspendLayout();
 			this.QuizSearchTabControl.SuspendLayout();
 			this.tabChapterSearch.SuspendLayout();
@@ -1059,12 +1070,24 @@ namespace obvalor
 			this.lblInvisFaaFigure.Text = "lblInvisFaaFigure";
 			this.lblInvisFaaFigure.Visible = false;
 			// 
+			// btnOneStepCreateQuiz
+			// 
+			this.btnOneStepCreateQuiz.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+			this.btnOneStepCreateQuiz.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.btnOneStepCreateQuiz.Location = new System.Drawing.Point(792, 2);
+			this.btnOneStepCreateQuiz.Name = "btnOneStepCreateQuiz";
+			this.btnOneStepCreateQuiz.Size = new System.Drawing.Size(128, 20);
+			this.btnOneStepCreateQuiz.TabIndex = 9;
+			this.btnOneStepCreateQuiz.Text = "One-Step Quiz...";
+			this.btnOneStepCreateQuiz.Click += new System.EventHandler(this.btnOneStepCreateQuiz_Click);
+			// 
 			// QuizMakerForm
 			// 
 			this.AcceptButton = this.btnAdvSearchSearch;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.SystemColors.Control;
 			this.ClientSize = new System.Drawing.Size(935, 654);
+			this.Controls.Add(this.btnOneStepCreateQuiz);
 			this.Controls.Add(this.lblInvisFaaFigure);
 			this.Controls.Add(this.SearchForQuestionPanel);
 			this.Controls.Add(this.lblQuestionDetail);
@@ -1289,10 +1312,12 @@ namespace obvalor
 		/// <summary>
 		/// Setting DataSource to the same ArrayList instance does not refresh a ListBox, so it is
 		/// first pointed at an empty list and then back at searchHits; this forces the control to
-		/// re-read the contents after the list has been changed in place.
+		/// re-read the contents after the list has been changed in place. The list's CurrencyManager
+		/// is refreshed first, or its position may lie past the end of a shortened list.
 		/// </summary>
 		private void RebindSearchHits()
 		{
+			((CurrencyManager)lbQuestionsFromSearch.BindingContext[searchHits]).Refresh();
 			lbQuestionsFromSearch.DataSource = new ArrayList();
 			lbQuestionsFromSearch.DataSource = searchHits;
 			lbQuestionsFromSearch.DisplayMember = "Asaqnum";
@@ -1300,10 +1325,11 @@ namespace obvalor
 
 		/// <summary>
 		/// Same two-step rebind as RebindSearchHits: a throwaway empty list first, so the control
-		/// notices in-place changes to questionsInQuiz.
+		/// notices in-place changes to questionsInQuiz, after the same CurrencyManager refresh.
 		/// </summary>
 		private void RebindQuestionsInQuiz()
 		{
+			((CurrencyManager)lbQuestionsInQuiz.BindingContext[questionsInQuiz]).Refresh();
 			lbQuestionsInQuiz.DataSource = new ArrayList();
 			lbQuestionsInQuiz.DataSource = questionsInQuiz;
 			lbQuestionsInQuiz.DisplayMember = "Asaqnum";
@@ -1812,7 +1838,7 @@ namespace obvalor
 			
 			ObvalorQuiz currentQuiz = im.QuizWithName(customQuizName);
 			
-			new OneStepCustomQuiz(){CurrentQuiz = currentQuiz, MdiParent = AppController.gMdiParent}.Show();
+			new OneStepCustomQuiz(){CurrentQuiz = currentQuiz, DatabaseIdentifierForOneStepQuiz = databaseName, MdiParent = AppController.gMdiParent}.Show();
 		}
 
 		private void btnDelete_Click(object sender, System.EventArgs e)

@@ -572,10 +572,10 @@ namespace obvalor {
 
 					// write explanation
 					string explanation = q.Explanation;
-					// Only the CRLF pair is replaced, so a lone CR or LF stays and would split the
-					// explanation across lines. Each explanation must stay on one line, because
-					// the "~" and "@" prefixes apply only to the line they start.
-					Regex reNewLine = new Regex("\\r\\n");
+					// Each line break (CRLF, or the LF that Environment.NewLine gives on Mono) is
+					// replaced. Each explanation must stay on one line, because the "~" and "@"
+					// prefixes apply only to the line they start.
+					Regex reNewLine = new Regex("\\r?\\n");
 					string ignoreNewLine = reNewLine.Replace(explanation, " ");
 					tw.WriteLine("~ {0}", ignoreNewLine);
 					// The same flattened explanation is written under both prefixes.
