@@ -443,7 +443,9 @@ namespace obvalor
                 // Remove the quiz from the array backing the list box
                 this.storedQuizListBoxItems.RemoveAt(selectedIndex);
 
-                // Refresh the list box
+                // Refresh the list box; its CurrencyManager first, or its position may lie past the
+                // end of the shortened list.
+                ((CurrencyManager)this.lbStoredQuizzes.BindingContext[storedQuizListBoxItems]).Refresh();
                 this.lbStoredQuizzes.DataSource = new ArrayList();
                 // The array is the same instance as before, so the empty-list assignment above is
                 // what makes the ListBox show the removal.
