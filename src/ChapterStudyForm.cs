@@ -245,15 +245,15 @@ namespace obvalor
 		{
 			string pathToChapterNumberedHTMLFilesDirectory = PathToHTMLHelpDirectory();
 
-			string dbIDPath = ObvalorInfoManager.SharedInstance().DatabaseIdentifierForQuizName(CurrentQuiz.Name) + "\\";
+			string dbIDPath = ObvalorInfoManager.SharedInstance().DatabaseIdentifierForQuizName(CurrentQuiz.Name) + System.IO.Path.DirectorySeparatorChar;
 
 			// The "00" format pads to two digits, so chapter 3 becomes "03.html" and chapter 12
 			// stays "12.html". The HTML files must be named to match.
 			string  chapterNumberHTMLFileName = String.Format("{0}.html", chapterNumber.ToString("00"));
 
-			// The help folder path is joined with no separator, so it has to end with a backslash.
-			// The database identifier always gets a trailing backslash above. Example: folder + id
-			// + "\\" + "03.html".
+			// The help folder path is joined with no separator, so it has to end with one. The
+			// database identifier always gets a trailing separator above. Example: folder + id
+			// + "/" + "03.html".
 			string chapterNumberedHTMLFilePath = String.Format("{0}{1}{2}", pathToChapterNumberedHTMLFilesDirectory, dbIDPath, chapterNumberHTMLFileName);
 
 			webBrowser1.Navigate(chapterNumberedHTMLFilePath);

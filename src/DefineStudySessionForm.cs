@@ -451,6 +451,9 @@ namespace obvalor
 		private void PopulateDataGridView()
 		{
 			//Setup the columns of the DataGridView
+			// Rows go first, while their columns still stand: Mono's Columns.Clear drops the
+			// columns before it moves the current cell, and CurrentCellChanged reads the cells.
+			dgvQuestions.Rows.Clear();
 			dgvQuestions.Columns.Clear();
 			DataGridViewComboBoxColumn comboBoxTopicColumn = new DataGridViewComboBoxColumn();
 			comboBoxTopicColumn.HeaderText = "Topic";

@@ -88,6 +88,9 @@ namespace obvalor
             {
                 currentQuestionIndex = value;
                 this.OnCurrentQuestionIndexChanged();
+                // The label is computed from the index; Mono refreshes a binding only on its own
+                // property's Changed event.
+                this.OnCurrentQuestionLabelChanged();
             }
         }
 
@@ -1049,6 +1052,7 @@ namespace obvalor
 
 		private void StudySessionForm_Closing(object sender, CancelEventArgs e)
 		{
+			this.CloseStudySessionPrompt(e);
 		}
  
         /// <summary>
@@ -1433,6 +1437,7 @@ namespace obvalor
 			if (Settings.Default.ShouldAutoDisplayFeedbackForStudyQuestion &&
 				(theQ.userAnswerIsCorrect() == false)) {
 				this.ShouldShowFeedbackPane = true;
+				this.SetViewExplanationFiguresButtonVisibility();
 			}
 
 			if (Settings.Default.ShouldAutoJumpToNextStudyQuestion &&
