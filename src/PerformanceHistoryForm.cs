@@ -764,7 +764,9 @@ namespace obvalor
 				//
 				gradedQuizListBoxItems.RemoveAt(selectedIndex);
 
-				// Need to refresh the listbox.
+				// Need to refresh the listbox; its CurrencyManager first, or its position may lie
+				// past the end of the shortened list.
+				((CurrencyManager)this.lbGradedQuizzes.BindingContext[gradedQuizListBoxItems]).Refresh();
 				this.lbGradedQuizzes.DataSource = new ArrayList();
 				this.lbGradedQuizzes.DataSource = gradedQuizListBoxItems;
 				this.lbGradedQuizzes.DisplayMember = "DisplayName";

@@ -332,6 +332,8 @@ namespace obvalor
 					storedQuizListBoxItems.RemoveAt(selectedIndex);
 
 					//Set the listbox as a new instance with the new values		
+					// (its CurrencyManager first, or its position may lie past the end of the list)
+					((CurrencyManager)lbStoredStudySessions.BindingContext[storedQuizListBoxItems]).Refresh();
 					lbStoredStudySessions.DataSource = new ArrayList();
 					lbStoredStudySessions.DataSource = storedQuizListBoxItems;
 					lbStoredStudySessions.DisplayMember = "DisplayName";

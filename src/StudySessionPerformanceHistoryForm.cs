@@ -642,7 +642,9 @@ namespace obvalor
 				// Remove item from data array.
 				this.gradedQuizListBoxItems.RemoveAt(selIndex);
 
-				// Force graded quizzes listbox to refresh.
+				// Force graded quizzes listbox to refresh; its CurrencyManager first, or its position
+				// may lie past the end of the shortened list.
+				((CurrencyManager)this.lbGradedQuizzes.BindingContext[this.gradedQuizListBoxItems]).Refresh();
 				this.lbGradedQuizzes.DataSource		= new ArrayList();
 				// Rebinding through an empty list makes the listbox pick up the removal from
 				// gradedQuizListBoxItems.
