@@ -58,7 +58,7 @@ namespace obvalor
 
 			// The help icon opens the User's Guide at the page for this window.
 			appController.OpenContextSensitiveHelpForm();
-			BrowserAddress page = BrowserAddress.Watch((WebBrowser)StudySessionFormTest.Field(appController.contextSensitiveHelpForm, "UserGuideBrowser"));
+			BrowserAddressRecorder page = BrowserAddressRecorder.Attach((WebBrowser)StudySessionFormTest.Field(appController.contextSensitiveHelpForm, "UserGuideBrowser"));
 			StudySessionFormTest.Invoke(define, "pbHelp_Click", null, null);
 			Assert.AreEqual(Path.Combine(PathManager.SharedInstance().PathToCSHFolder, "DefineStudySession.html"), page.Address);
 			Assert.IsTrue(File.Exists(page.Address));

@@ -158,7 +158,7 @@ namespace obvalor
 				ChapterStudyForm guide = (ChapterStudyForm)Field(session, "chapterStudyForm");
 				ComboBox chapters = (ComboBox)Field(guide, "comboboxChapterTitles");
 				Assert.AreEqual(0, chapters.SelectedIndex);
-				BrowserAddress page = BrowserAddress.Watch((WebBrowser)Field(guide, "webBrowser1"));
+				BrowserAddressRecorder page = BrowserAddressRecorder.Attach((WebBrowser)Field(guide, "webBrowser1"));
 				chapters.SelectedIndex = 1;
 				Assert.AreEqual(Path.Combine(PathManager.SharedInstance().PathToHtmlHelpFolder, Path.Combine("DEMO_AS", "02.html")), page.Address);
 				Assert.IsTrue(File.Exists(page.Address));
