@@ -242,7 +242,7 @@ namespace obvalor
 			this.lblCopyright.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 			this.lblCopyright.Location = new System.Drawing.Point(195, 395);
 			this.lblCopyright.Name = "lblCopyright";
-			this.lblCopyright.Size = new System.Drawing.Size(384, 16);
+			this.lblCopyright.Size = new System.Drawing.Size(384, 18);
 			this.lblCopyright.TabIndex = 4;
 			this.lblCopyright.Text = "©Copyright 2026 Example Learning Press, Inc.";
 			this.lblCopyright.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -298,7 +298,7 @@ namespace obvalor
 			this.lblVersion.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 			this.lblVersion.Location = new System.Drawing.Point(389, 443);
 			this.lblVersion.Name = "lblVersion";
-			this.lblVersion.Size = new System.Drawing.Size(190, 16);
+			this.lblVersion.Size = new System.Drawing.Size(190, 18);
 			this.lblVersion.TabIndex = 7;
 			this.lblVersion.Text = "version info";
 			this.lblVersion.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -311,7 +311,7 @@ namespace obvalor
 			this.lblDatabaseReleaseInfo.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 			this.lblDatabaseReleaseInfo.Location = new System.Drawing.Point(386, 424);
 			this.lblDatabaseReleaseInfo.Name = "lblDatabaseReleaseInfo";
-			this.lblDatabaseReleaseInfo.Size = new System.Drawing.Size(193, 16);
+			this.lblDatabaseReleaseInfo.Size = new System.Drawing.Size(193, 18);
 			this.lblDatabaseReleaseInfo.TabIndex = 8;
 			this.lblDatabaseReleaseInfo.Text = "database info";
 			this.lblDatabaseReleaseInfo.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
