@@ -86,11 +86,16 @@ namespace obvalor
         }
 
         public event EventHandler NumberOfQuestionsRemainingChanged; 
+        // The answered count changes with the remaining count. Mono's bindings listen only for
+        // this event by its own name, so it is raised together with that one.
+        public event EventHandler NumberOfQuestionsAnsweredChanged;
 		
         protected virtual void OnNumberOfQuestionsRemainingChanged() 
         {
             if (NumberOfQuestionsRemainingChanged != null) 
                 NumberOfQuestionsRemainingChanged( this, EventArgs.Empty );
+            if (NumberOfQuestionsAnsweredChanged != null)
+                NumberOfQuestionsAnsweredChanged( this, EventArgs.Empty );
         }
 
         /// <summary>

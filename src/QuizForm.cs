@@ -115,6 +115,12 @@ namespace obvalor
 			{
 				currentQuestionIndex = value;
 				OnCurrentQuestionIndexChanged();
+				// Mono's bindings reread only the property whose own Changed event fired, so the
+				// label and the answer fonts, which follow the index, are told as well.
+				OnCurrentQuestionLabelChanged();
+				OnAnswerChoiceAFontChanged();
+				OnAnswerChoiceBFontChanged();
+				OnAnswerChoiceCFontChanged();
 			}
 		}
 
@@ -1243,8 +1249,8 @@ namespace obvalor
 				return; // nothing to do
 			}
 			
-			// A fresh copy is fetched by name so that trimming its questions leaves the running
-			// quiz untouched.
+			// A fresh copy is fetched by name so that trimming its question list leaves the running
+			// quiz's list untouched.
 			ObvalorQuiz tmpQuiz = ObvalorInfoManager.SharedInstance ().QuizWithName (this.CurrentQuiz.Name);
 			tmpQuiz.UniqueID = Guid.NewGuid ().ToString (); // need a new unique id or it will be treated like a quiz in progress
 			
@@ -1277,6 +1283,10 @@ namespace obvalor
 			tmpSaverForm.SaveMode = "Study Session";
 			tmpSaverForm.QuizUserDefinedName = this.CurrentQuiz.Name + " marked questions";
 			tmpSaverForm.QuizDescriptorToSave = tmpQuiz.StudySessionDescriptorXML ();
+			// The marked questions are the running quiz's own objects, so their numbering is
+			// given back to the running quiz once the descriptor is made.
+			QuestionDatabaseMiner.AssignQuizRelativeQuestionNumbering (CurrentQuiz.QuestionsUsed);
+			lbQuestions.Invalidate ();
 			tmpSaverForm.MdiParent = AppController.SharedInstance ();
 			tmpSaverForm.Show ();
 		}
