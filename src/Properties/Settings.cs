@@ -113,11 +113,12 @@ namespace obvalor.Properties {
         }
         
         /// <summary>
-        /// There is no default attribute, so the first read gives the default Size (0,0) until a
-        /// value is saved.
+        /// Defaults to the size of FigureForm's designer layout, so the first figure window opens
+        /// usable before any size has been saved.
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("663, 559")]
         public global::System.Drawing.Size FigureFormSize {
             get {
                 return ((global::System.Drawing.Size)(this["FigureFormSize"]));
@@ -128,10 +129,11 @@ namespace obvalor.Properties {
         }
         
         /// <summary>
-        /// Also has no default, so the first read gives Point (0,0) until a value is saved.
+        /// Defaults to the top left corner of the main window's client area.
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
         public global::System.Drawing.Point FigureFormLocation {
             get {
                 return ((global::System.Drawing.Point)(this["FigureFormLocation"]));
