@@ -12,8 +12,8 @@ namespace obvalor
 	public class ConfirmDialog : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label lblMessage;
-		private System.Windows.Forms.Button btnOK;
-		private System.Windows.Forms.Button btnCancel;
+		protected System.Windows.Forms.Button btnOK;
+		protected System.Windows.Forms.Button btnCancel;
 
 		/// <summary>
 		/// Required designer variable.

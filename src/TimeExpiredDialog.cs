@@ -1,107 +1,16 @@
-using System;
-using System.Drawing;
-using System.ComponentModel;
-using System.Windows.Forms;
-
 namespace obvalor
 {
 	/// <summary>
 	/// Shown when the time allowed for a quiz runs out. Grade Test (OK) grades it; Discard (Cancel) closes it ungraded.
 	/// </summary>
-	public class TimeExpiredDialog : System.Windows.Forms.Form
+	public class TimeExpiredDialog : ConfirmDialog
 	{
-		private System.Windows.Forms.Label lblMessage;
-		private System.Windows.Forms.Button btnOK;
-		private System.Windows.Forms.Button btnCancel;
-
-		/// <summary>
-		/// Required designer variable.
-		/// </summary>
-		private System.ComponentModel.Container components = null;
-
-		public TimeExpiredDialog()
+		public TimeExpiredDialog() : base("Time Expired", "Time is up. Click Grade Test to grade this test now, or Discard to close it without grading.")
 		{
-			//
-			// Required for Windows Form Designer support
-			//
-			InitializeComponent();
-		}
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if (components != null) 
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows Form Designer generated code
-		/// <summary>
-		/// Required method for Designer support - do not modify
-		/// the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
-		{
-			this.lblMessage = new System.Windows.Forms.Label();
-			this.btnOK = new System.Windows.Forms.Button();
-			this.btnCancel = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// lblMessage
-			// 
-			this.lblMessage.Location = new System.Drawing.Point(12, 12);
-			this.lblMessage.Name = "lblMessage";
-			this.lblMessage.Size = new System.Drawing.Size(336, 48);
-			this.lblMessage.TabIndex = 0;
-			this.lblMessage.Text = "Time is up. Click Grade Test to grade this test now, or Discard to close it without grading.";
-			this.lblMessage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			// 
-			// btnOK
-			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.btnOK.Location = new System.Drawing.Point(166, 72);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.Size = new System.Drawing.Size(88, 23);
-			this.btnOK.TabIndex = 1;
 			this.btnOK.Text = "Grade Test";
-			// 
-			// btnCancel
-			// 
-			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.btnCancel.Location = new System.Drawing.Point(260, 72);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Size = new System.Drawing.Size(88, 23);
-			this.btnCancel.TabIndex = 2;
+			this.btnOK.Bounds = new System.Drawing.Rectangle(166, 72, 88, 23);
 			this.btnCancel.Text = "Discard";
-			// 
-			// TimeExpiredDialog
-			// 
-			this.AcceptButton = this.btnOK;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(360, 107);
-			this.Controls.Add(this.lblMessage);
-			this.Controls.Add(this.btnOK);
-			this.Controls.Add(this.btnCancel);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "TimeExpiredDialog";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "Time Expired";
-			this.ResumeLayout(false);
-
+			this.btnCancel.Bounds = new System.Drawing.Rectangle(260, 72, 88, 23);
 		}
-		#endregion
 	}
 }
