@@ -86,6 +86,9 @@ namespace obvalor
 		[Test]
 		public void testStoredQuizzesListOpenRenameEditRemoveAndImport()
 		{
+			// Mono's file dialog reopens the folder it last used, kept in ~/.mono/mwf_config; one
+			// since deleted, such as an earlier run's build folder, makes it hang.
+			File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono/mwf_config"));
 			AppController app = AppController.SharedInstance();
 			app.Show();
 			string id = Guid.NewGuid().ToString();
