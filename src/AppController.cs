@@ -61,8 +61,9 @@ namespace obvalor
 			InitializeComponent();
 			iniFileInfoDict = ReadIniFile(Path.Combine(PathManager.SharedInstance().PathToApplicationFolder, "obvalor.ini"));
 
-			// The persistence databases are made before anything opens them.
+			// The persistence databases are made, in folders that may not exist yet, before anything opens them.
 			Directory.CreateDirectory(Path.GetDirectoryName(PathManager.SharedInstance().PathToPersistenceDatabase));
+			Directory.CreateDirectory(Path.GetDirectoryName(PathManager.SharedInstance().PathToActTimestampDatabase));
 			PersistenceManager.SharedInstance().CreateDatabaseIfNecessary();
 			PersistenceManager.SharedInstance().CreateActivationTimestampDatabaseIfNecessary();
 
@@ -392,6 +393,11 @@ namespace obvalor
 
 		private void AppController_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			// A child window, such as a running test, has already cancelled the close.
+			if (e.Cancel)
+			{
+				return;
+			}
 			if (Properties.Settings.Default.ShouldPromptBeforeClosingObvalor &&
 				MessageBox.Show(this, "Do you want to quit Obvalor?", "Quit Obvalor", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 			{

@@ -17,6 +17,19 @@ namespace obvalor
 		public void testStartCreatesPersistenceDatabases()
 		{
 			AppController.SharedInstance();
+			// On an account that has no LocalApplicationData folder yet, the start makes it.
+			string home = System.Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+			System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString()));
+			try
+			{
+				new AppController().Dispose();
+				Assert.IsTrue(File.Exists(PathManager.SharedInstance().PathToActTimestampDatabase));
+			}
+			finally
+			{
+				Directory.Delete(Path.GetDirectoryName(PathManager.SharedInstance().PathToActTimestampDatabase), true);
+				System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+			}
 			string dbpath = PathManager.SharedInstance().PathToPersistenceDatabase;
 			using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + dbpath + ";Version=3;"))
 			{
@@ -101,6 +114,28 @@ namespace obvalor
 			Assert.IsTrue(appController.IsDisposed);
 			Properties.Settings.Default.Reload();
 			Assert.AreEqual("saved on closing", Properties.Settings.Default.NameOfLastSelectedTest);
+		}
+
+		[Test]
+		public void testClosingKeptByARunningTestAsksNoMore()
+		{
+			// A main window of its own, not shown, so that its Load does not take ChooseQuizForm.
+			AppController appController = new AppController();
+			System.IntPtr handle = appController.Handle;
+			ObvalorQuiz quiz = ObvalorInfoManager.SharedInstance().QuizWithName("Weather Basics Test");
+			quiz.InitializeForQuizSession();
+			QuizForm quizForm = new QuizForm();
+			quizForm.CurrentQuiz = quiz;
+			quizForm.MdiParent = appController;
+			quizForm.Show();
+			Properties.Settings.Default.ShouldPromptBeforeClosingObvalor = true;
+			DialogAnswerer answerer = DialogAnswerer.Run(DialogResult.Cancel, delegate { appController.Close(); });
+			Assert.AreEqual(new object[] { "Close Test" }, answerer.Captions.ToArray());
+			Assert.IsFalse(quizForm.IsDisposed);
+			Properties.Settings.Default.ShouldPromptBeforeClosingObvalor = false;
+			quizForm.QuizIsCompleted = true;
+			appController.Close();
+			Assert.IsTrue(appController.IsDisposed);
 		}
 	}
 }
