@@ -1178,6 +1178,8 @@ namespace obvalor
 			string strUserDefinedName = string.Format( "Missed Questions from {0}", obvalorQuiz.Name );
 			obvalorQuiz.UserDefinedName = strUserDefinedName;						// report it as such on graded quiz screen
 			obvalorQuiz.QuestionsUsed = this.MissedQuestions;						// set the questions to the missed question ArrayList
+			obvalorQuiz.StartTime = System.DateTime.Now;							// its time is counted from now, as a stored quiz's is
+			obvalorQuiz.ExpireTime = obvalorQuiz.StartTime.AddMinutes((double)obvalorQuiz.MinutesAllowed);
 			
 			// Missed questions are renumbered relative to the new quiz, and its test map is
 			// rebuilt from them, before the new quiz form sees them; answers are then reset so the
@@ -1191,6 +1193,7 @@ namespace obvalor
 			quizForm.ResetAnswers();
 			quizForm.MdiParent = AppController.gMdiParent;
 			quizForm.Show();
+			AppController.gNotificationCenter.QuizWindowOpened_uniqueID(this, obvalorQuiz.UniqueID);
 		}
 		
 		

@@ -156,12 +156,19 @@ namespace obvalor
 			QuizFormTest.Click(gradedQuizForm, "btnSaveMissedQuestions");
 			StringAssert.Contains("numberOfQuestions=\"4\"", QuizFormTest.SaveStudySession("i9 missed"));
 
+			System.DateTime clicked = System.DateTime.Now;
 			QuizFormTest.Click(gradedQuizForm, "btnRetestMissed");
 			QuizForm retest = (QuizForm)AppController.SharedInstance().ActiveMdiChild;
 			Assert.AreEqual(4, retest.CurrentQuiz.NumberOfQuestions);
 			Assert.AreEqual(4, retest.CurrentQuiz.NumberOfQuestionsRemaining);
+			// Its time counts from the click, and the program is locked down while it runs.
+			Assert.GreaterOrEqual(retest.CurrentQuiz.StartTime, clicked);
+			Assert.AreEqual(retest.CurrentQuiz.StartTime.AddMinutes(retest.CurrentQuiz.MinutesAllowed), retest.CurrentQuiz.ExpireTime);
+			Button study = (Button)Field(ChooseQuizForm.SharedInstance(), "buttonCreateStudy");
+			Assert.IsFalse(study.Enabled);
 			retest.QuizIsCompleted = true;
 			retest.Close();
+			Assert.IsTrue(study.Enabled);
 			Close(gradedQuizForm);
 		}
 	}
