@@ -27,6 +27,20 @@ namespace obvalor
 		public CountDownTimer(int hours, int minutes, int seconds)
 		{
 			secondsRemaining = hours * 3600 + minutes * 60 + seconds;
+			StartTicker();
+		}
+
+		/// <summary>
+		/// A warning is a modal dialog shown from Tick, and under Mono a timer is not fired again
+		/// until its Tick returns: a new timer takes over before each warning, so the count goes on
+		/// while the warning is open.
+		/// </summary>
+		private void StartTicker()
+		{
+			if (ticker != null)
+			{
+				ticker.Stop();
+			}
 			ticker = new Timer();
 			ticker.Interval = 1000;
 			ticker.Tick += new EventHandler(this.Tick);
@@ -66,10 +80,12 @@ namespace obvalor
 			}
 			else if (secondsRemaining == 60)
 			{
+				StartTicker();
 				if (OnOneRemaining != null) { OnOneRemaining(this, EventArgs.Empty); }
 			}
 			else if (secondsRemaining == 300)
 			{
+				StartTicker();
 				if (OnFiveRemaining != null) { OnFiveRemaining(this, EventArgs.Empty); }
 			}
 		}

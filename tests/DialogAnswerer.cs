@@ -14,10 +14,18 @@ namespace obvalor
 
 		public static DialogAnswerer Run(DialogResult answer, MethodInvoker action)
 		{
+			return Run(answer, 200, action);
+		}
+
+		/// <summary>
+		/// Answers every so many milliseconds, so that a dialog may stay open that long.
+		/// </summary>
+		public static DialogAnswerer Run(DialogResult answer, int milliseconds, MethodInvoker action)
+		{
 			DialogAnswerer answerer = new DialogAnswerer();
 			answerer.answer = answer;
 			Timer timer = new Timer();
-			timer.Interval = 200;
+			timer.Interval = milliseconds;
 			timer.Tick += new System.EventHandler(answerer.Tick);
 			timer.Start();
 			try

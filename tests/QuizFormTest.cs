@@ -209,6 +209,21 @@ namespace obvalor
 			Assert.AreEqual(0, DialogAnswerer.Run(DialogResult.OK, delegate { Tick(quizForm, 200); }).Captions.Count);
 			Assert.AreEqual(1, DialogAnswerer.Run(DialogResult.OK, delegate { Tick(quizForm, 61); }).Captions.Count);
 
+			// The timer itself raises the one-minute warning, and goes on counting while it is open.
+			CountDownTimer timer = (CountDownTimer)Field(quizForm, "timer");
+			typeof(CountDownTimer).GetField("secondsRemaining", Private).SetValue(timer, 61);
+			int secondsWhenAnswered = -1;
+			timer.OnOneRemaining += delegate { secondsWhenAnswered = timer.SecondsRemaining; };
+			DialogAnswerer.Run(DialogResult.OK, 2500, delegate
+			{
+				System.DateTime giveUp = System.DateTime.Now.AddSeconds(10);
+				while (secondsWhenAnswered == -1 && System.DateTime.Now < giveUp)
+				{
+					Application.DoEvents();
+				}
+			});
+			Assert.Less(secondsWhenAnswered, 60);
+
 			// At 0, Discard closes the test ungraded.
 			DialogAnswerer answerer = DialogAnswerer.Run(DialogResult.Cancel, delegate { Tick(quizForm, 1); });
 			Assert.AreEqual("Time Expired", answerer.Captions[0]);
