@@ -1052,10 +1052,11 @@ namespace obvalor
 
 			// Reset the data source first so the list box picks up the new items.
 			this.lbGradedQuizzes.DataSource = new ArrayList();
-			this.lbGradedQuizzes.DataSource = this.gradedQuizListBoxItems;
 
-			// DisplayMember refers to the QuizInfoObject's public string property DisplayName
+			// DisplayMember refers to the QuizInfoObject's public string property DisplayName; it
+			// goes first, since under Mono, set after the DataSource, it leaves nothing selected.
 			this.lbGradedQuizzes.DisplayMember = "DisplayName";
+			this.lbGradedQuizzes.DataSource = this.gradedQuizListBoxItems;
 		}
 
 		/// <summary>

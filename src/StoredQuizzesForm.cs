@@ -352,8 +352,9 @@ namespace obvalor
             // Clear the list every time, or else it will add new items each time this method is called
             this.lbStoredQuizzes.DataSource = new ArrayList();
 
-            this.lbStoredQuizzes.DataSource = this.storedQuizListBoxItems;
+            // DisplayMember goes first: under Mono, set after the DataSource it leaves nothing selected.
             this.lbStoredQuizzes.DisplayMember = "DisplayName";
+            this.lbStoredQuizzes.DataSource = this.storedQuizListBoxItems;
 		}
 
         /// <summary>

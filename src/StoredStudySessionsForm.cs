@@ -265,8 +265,9 @@ namespace obvalor
 			// reassigning the same ArrayList instance would leave the displayed items stale after
 			// it was mutated or rebuilt.
 			lbStoredStudySessions.DataSource = new ArrayList();
-			lbStoredStudySessions.DataSource = storedQuizListBoxItems;
+			// DisplayMember goes first: under Mono, set after the DataSource it leaves nothing selected.
 			lbStoredStudySessions.DisplayMember = "DisplayName";
+			lbStoredStudySessions.DataSource = storedQuizListBoxItems;
 		}
 
 		private string StudySessionDescriptorForCurrentlySelectedStoredStudySession() {

@@ -683,8 +683,9 @@ namespace obvalor
 			// The list is first bound to an empty ArrayList. Setting DataSource to the same list a
 			// second time would not rebind, so the listbox would keep showing stale items.
 			lbGradedQuizzes.DataSource	= new ArrayList();
-			lbGradedQuizzes.DataSource	= this.gradedQuizListBoxItems;
+			// DisplayMember goes first: under Mono, set after the DataSource it leaves nothing selected.
 			lbGradedQuizzes.DisplayMember = "DisplayName";
+			lbGradedQuizzes.DataSource	= this.gradedQuizListBoxItems;
 		}
 
 		//===================================================

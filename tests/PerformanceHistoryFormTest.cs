@@ -37,6 +37,7 @@ namespace obvalor
 
 			typeof(AppController).GetMethod("miPerformanceHistory_Click", Private).Invoke(appController, new object[] { null, null });
 			PerformanceHistoryForm history = (PerformanceHistoryForm)appController.ActiveMdiChild;
+			Assert.AreEqual(0, ((ListBox)Field(history, "lbGradedQuizzes")).SelectedIndex);
 			ArrayList items = (ArrayList)Field(history, "gradedQuizListBoxItems");
 			for (int i = 0; i < items.Count; i++)
 			{

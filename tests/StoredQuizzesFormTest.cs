@@ -97,6 +97,7 @@ namespace obvalor
 			StoredQuizzesForm form = new StoredQuizzesForm();
 			form.MdiParent = app;
 			form.Show();
+			Assert.AreEqual(0, ((ListBox)F(form, "lbStoredQuizzes")).SelectedIndex);
 			Select(form, id);
 			Assert.AreEqual(new string[] { "stored test", "DEMO_WX", "25", "2" }, new string[] { ((Label)F(form, "lblTestName")).Text,
 				((Label)F(form, "lblDatabase")).Text, ((Label)F(form, "lblTimeAllowed")).Text, ((Label)F(form, "lblNumberOfQuestions")).Text });

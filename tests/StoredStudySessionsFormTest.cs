@@ -68,6 +68,9 @@ namespace obvalor
 			DialogAnswerer.Run(DialogResult.OK, delegate { ((Button)StudySessionFormTest.Field(saver, "btnSaveQuiz")).PerformClick(); });
 			session.StudySessionIsCompleted = true;
 			session.Close();
+			MenuClick("&Stored Study Sessions");
+			Assert.AreEqual(0, ((ListBox)StudySessionFormTest.Field(appController.ActiveMdiChild, "lbStoredStudySessions")).SelectedIndex);
+			appController.ActiveMdiChild.Close();
 			Select(list, id);
 			Assert.AreEqual("Weather Basics Test", ((Label)StudySessionFormTest.Field(stored, "lblTestName")).Text);
 			Assert.AreEqual("DEMO_WX", ((Label)StudySessionFormTest.Field(stored, "lblDatabase")).Text);

@@ -24,6 +24,9 @@ namespace obvalor
 			string id = session.CurrentQuiz.UniqueID;
 			DialogAnswerer.Run(DialogResult.OK, delegate { ((Button)StudySessionFormTest.Field(session, "btnFinish")).PerformClick(); });
 			appController.ActiveMdiChild.Close();
+			StoredStudySessionsFormTest.MenuClick("Study Session &Performance History");
+			Assert.AreEqual(0, ((ListBox)StudySessionFormTest.Field(appController.ActiveMdiChild, "lbGradedQuizzes")).SelectedIndex);
+			appController.ActiveMdiChild.Close();
 			StoredStudySessionsFormTest.Select(list, id);
 			Assert.AreEqual("DEMO_WX", ((Label)StudySessionFormTest.Field(history, "lblDatabase")).Text);
 			Assert.AreEqual(3, ((ListBox)StudySessionFormTest.Field(history, "lbPerformance")).Items.Count);
