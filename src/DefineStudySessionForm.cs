@@ -453,6 +453,9 @@ namespace obvalor
 			//Setup the columns of the DataGridView
 			// Rows go first, while their columns still stand: Mono's Columns.Clear drops the
 			// columns before it moves the current cell, and CurrentCellChanged reads the cells.
+			// A typed count that could not be stored leaves its cell in edit mode under Mono; that
+			// edit is dropped first, or Rows.Clear throws.
+			dgvQuestions.CancelEdit();
 			dgvQuestions.Rows.Clear();
 			dgvQuestions.Columns.Clear();
 			DataGridViewComboBoxColumn comboBoxTopicColumn = new DataGridViewComboBoxColumn();

@@ -56,6 +56,23 @@ namespace obvalor
 			Assert.AreEqual(1, DialogAnswerer.Run(DialogResult.OK, delegate { ((Button)StudySessionFormTest.Field(define, "btnCreate")).PerformClick(); }).Captions.Count);
 			Assert.AreSame(define, appController.ActiveMdiChild);
 
+			// A count typed as text counts as 0, and the window still rebuilds when it is next activated.
+			grid.Rows[1].Cells["QuestionsInStudy"].Value = "3";
+			grid.Focus();
+			grid.CurrentCell = grid.Rows[0].Cells["QuestionsInStudy"];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = "abc";
+			grid.NotifyCurrentCellDirty(true);
+			Button create = (Button)StudySessionFormTest.Field(define, "btnCreate");
+			create.Focus();
+			create.PerformClick();
+			session = (StudySessionForm)appController.ActiveMdiChild;
+			Assert.AreEqual(3, session.CurrentQuiz.NumberOfQuestions);
+			StudySessionFormTest.Invoke(define, "DefineStudySessionForm_Activated", null, null);
+			Assert.AreEqual("0 questions", total.Text);
+			session.StudySessionIsCompleted = true;
+			session.Close();
+
 			// The help icon opens the User's Guide at the page for this window.
 			appController.OpenContextSensitiveHelpForm();
 			BrowserAddressRecorder page = BrowserAddressRecorder.Attach((WebBrowser)StudySessionFormTest.Field(appController.contextSensitiveHelpForm, "UserGuideBrowser"));
