@@ -855,6 +855,13 @@ namespace obvalor
 		/// </summary>
 		public void HandleTimeExpired (Object theTimer, EventArgs e)
 		{
+			// A time warning left open is closed first: under Mono a window does not close while
+			// another modal dialog is active.
+			foreach (Form tmpForm in new ArrayList (Application.OpenForms))
+			{
+				if (tmpForm is TimeWillExpireDialog)
+					tmpForm.Close ();
+			}
 			// Modal against this form; Cancel closes the quiz without grading, and any other
 			// result grades and stores it.
 			TimeExpiredDialog tmpDialog = new TimeExpiredDialog ();

@@ -209,21 +209,6 @@ namespace obvalor
 			Assert.AreEqual(0, DialogAnswerer.Run(DialogResult.OK, delegate { Tick(quizForm, 200); }).Captions.Count);
 			Assert.AreEqual(1, DialogAnswerer.Run(DialogResult.OK, delegate { Tick(quizForm, 61); }).Captions.Count);
 
-			// The timer itself raises the one-minute warning, and goes on counting while it is open.
-			CountDownTimer timer = (CountDownTimer)Field(quizForm, "timer");
-			typeof(CountDownTimer).GetField("secondsRemaining", Private).SetValue(timer, 61);
-			int secondsWhenAnswered = -1;
-			timer.OnOneRemaining += delegate { secondsWhenAnswered = timer.SecondsRemaining; };
-			DialogAnswerer.Run(DialogResult.OK, 2500, delegate
-			{
-				System.DateTime giveUp = System.DateTime.Now.AddSeconds(10);
-				while (secondsWhenAnswered == -1 && System.DateTime.Now < giveUp)
-				{
-					Application.DoEvents();
-				}
-			});
-			Assert.Less(secondsWhenAnswered, 60);
-
 			// At 0, Discard closes the test ungraded.
 			DialogAnswerer answerer = DialogAnswerer.Run(DialogResult.Cancel, delegate { Tick(quizForm, 1); });
 			Assert.AreEqual("Time Expired", answerer.Captions[0]);
@@ -237,6 +222,45 @@ namespace obvalor
 			Assert.IsInstanceOf(typeof(GradedQuizForm), AppController.SharedInstance().ActiveMdiChild);
 			AppController.SharedInstance().ActiveMdiChild.Close();
 			Assert.IsTrue(GradedQuizzesDatabaseManager.SharedInstance().QuizHasBeenSubmittedForGrading(quizForm.CurrentQuiz));
+			GradedQuizzesDatabaseManager.SharedInstance().DeleteQuizDescriptorWithUniqueID(quizForm.CurrentQuiz.UniqueID);
+
+			// The timer itself raises the one-minute warning and goes on counting while it is open:
+			// the test expires with the warning still open, and Grade Test, pressed while the
+			// warning stands, grades and closes it.
+			quizForm = TakeTest("Weather Basics");
+			CountDownTimer timer = (CountDownTimer)Field(quizForm, "timer");
+			FieldInfo seconds = typeof(CountDownTimer).GetField("secondsRemaining", Private);
+			seconds.SetValue(timer, 61);
+			timer.OnOneRemaining -= quizForm.HandleOneMinute;
+			timer.OnOneRemaining += delegate { seconds.SetValue(timer, 1); };
+			timer.OnOneRemaining += quizForm.HandleOneMinute;
+			int secondsWhenAnswered = -1;
+			timer.OnOneRemaining += delegate { secondsWhenAnswered = timer.SecondsRemaining; };
+			Timer gradeTest = new Timer();
+			gradeTest.Interval = 200;
+			gradeTest.Tick += delegate
+			{
+				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+				{
+					if (form is TimeExpiredDialog)
+					{
+						form.DialogResult = DialogResult.OK;
+					}
+				}
+			};
+			gradeTest.Start();
+			DialogAnswerer.Run(DialogResult.OK, 4000, delegate
+			{
+				System.DateTime giveUp = System.DateTime.Now.AddSeconds(10);
+				while (secondsWhenAnswered == -1 && System.DateTime.Now < giveUp)
+				{
+					Application.DoEvents();
+				}
+			});
+			gradeTest.Stop();
+			Assert.AreEqual(0, secondsWhenAnswered);
+			Assert.IsTrue(quizForm.IsDisposed);
+			AppController.SharedInstance().ActiveMdiChild.Close();
 			GradedQuizzesDatabaseManager.SharedInstance().DeleteQuizDescriptorWithUniqueID(quizForm.CurrentQuiz.UniqueID);
 		}
 
