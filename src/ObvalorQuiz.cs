@@ -58,6 +58,7 @@ namespace obvalor
 
             IsCustomQuiz = existingObvalorQuiz.IsCustomQuiz;
             StudentLogin = existingObvalorQuiz.StudentLogin;
+            CreatorLogin = existingObvalorQuiz.CreatorLogin;
 
         }
 

@@ -154,7 +154,9 @@ namespace obvalor
 
 			GradedQuizForm gradedQuizForm = SubmitTest(false);
 			QuizFormTest.Click(gradedQuizForm, "btnSaveMissedQuestions");
-			StringAssert.Contains("numberOfQuestions=\"4\"", QuizFormTest.SaveStudySession("i9 missed"));
+			string saved = QuizFormTest.SaveStudySession("i9 missed");
+			StringAssert.Contains("numberOfQuestions=\"4\"", saved);
+			StringAssert.Contains("creatorLogin=\"singleuser\"", saved);
 
 			System.DateTime clicked = System.DateTime.Now;
 			QuizFormTest.Click(gradedQuizForm, "btnRetestMissed");
