@@ -1177,7 +1177,11 @@ namespace obvalor
 			obvalorQuiz.UniqueID = Guid.NewGuid().ToString();						// give it a unique ID
 			string strUserDefinedName = string.Format( "Missed Questions from {0}", obvalorQuiz.Name );
 			obvalorQuiz.UserDefinedName = strUserDefinedName;						// report it as such on graded quiz screen
-			obvalorQuiz.QuestionsUsed = this.MissedQuestions;						// set the questions to the missed question ArrayList
+			obvalorQuiz.QuestionsUsed = new ArrayList();							// set the questions to copies of the missed questions, so that
+			foreach( PWQuestion q in this.MissedQuestions )							// renumbering and resetting them leaves this graded quiz as it was
+			{
+				obvalorQuiz.QuestionsUsed.Add( new PWQuestion( q ) );
+			}
 			obvalorQuiz.StartTime = System.DateTime.Now;							// its time is counted from now, as a stored quiz's is
 			obvalorQuiz.ExpireTime = obvalorQuiz.StartTime.AddMinutes((double)obvalorQuiz.MinutesAllowed);
 			

@@ -315,11 +315,22 @@ namespace obvalor
 			this.answerB = existingPWQuestion.answerB;
 			this.answerC = existingPWQuestion.answerC;
 			this.explanation = existingPWQuestion.explanation;
+			this.explanationCommonToAllAnswerStems = existingPWQuestion.explanationCommonToAllAnswerStems;
+			this.explanationA = existingPWQuestion.explanationA;
+			this.explanationB = existingPWQuestion.explanationB;
+			this.explanationC = existingPWQuestion.explanationC;
+			this.explanationFigure = existingPWQuestion.explanationFigure;
 			this.correctChoice = existingPWQuestion.correctChoice;
 			this.reference = existingPWQuestion.reference;
 			this.markedStatus = existingPWQuestion.markedStatus;
 			this.userAnswer = existingPWQuestion.userAnswer;
 			this.userAnnotation = existingPWQuestion.userAnnotation;
+			this.sourceDatabaseFileName = existingPWQuestion.sourceDatabaseFileName;
+			this.topicnumber = existingPWQuestion.topicnumber;
+			this.answerChoiceAHasBeenEliminated = existingPWQuestion.answerChoiceAHasBeenEliminated;
+			this.answerChoiceBHasBeenEliminated = existingPWQuestion.answerChoiceBHasBeenEliminated;
+			this.answerChoiceCHasBeenEliminated = existingPWQuestion.answerChoiceCHasBeenEliminated;
+			this.shuffleOrder = existingPWQuestion.shuffleOrder;
 		}	
 		
 		public bool userAnswerIsCorrect()

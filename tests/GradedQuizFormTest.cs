@@ -158,9 +158,19 @@ namespace obvalor
 			StringAssert.Contains("numberOfQuestions=\"4\"", saved);
 			StringAssert.Contains("creatorLogin=\"singleuser\"", saved);
 
+			PWQuestion missed = (PWQuestion)gradedQuizForm.MissedQuestions[0];
+			string number = missed.QuestionNumberString;
+			string answer = missed.UserAnswer;
 			System.DateTime clicked = System.DateTime.Now;
 			QuizFormTest.Click(gradedQuizForm, "btnRetestMissed");
 			QuizForm retest = (QuizForm)AppController.SharedInstance().ActiveMdiChild;
+			// The retest takes copies: the graded test keeps its numbers and answers, the copies
+			// their explanations and shuffle order.
+			Assert.AreEqual(number, missed.QuestionNumberString);
+			Assert.AreEqual(answer, missed.UserAnswer);
+			PWQuestion copy = (PWQuestion)retest.CurrentQuiz.QuestionsUsed[0];
+			Assert.AreEqual(missed.Explanation, copy.Explanation);
+			Assert.AreEqual(missed.ShuffleOrder, copy.ShuffleOrder);
 			Assert.AreEqual(4, retest.CurrentQuiz.NumberOfQuestions);
 			Assert.AreEqual(4, retest.CurrentQuiz.NumberOfQuestionsRemaining);
 			// Its time counts from the click, and the program is locked down while it runs.
