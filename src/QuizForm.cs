@@ -1265,14 +1265,15 @@ namespace obvalor
 			ArrayList tmpList = new ArrayList ();
 			foreach (PWQuestion tmpQ in CurrentQuiz.QuestionsUsed)
 			{
-				// Both marked states are kept; answered-only and undone questions are dropped.
+				// Both marked states are kept; answered-only and undone questions are dropped. The
+				// session takes copies, so numbering them leaves the running quiz's questions alone.
 				if (tmpQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED)
 				{
-					tmpList.Add (tmpQ);
+					tmpList.Add (new PWQuestion (tmpQ));
 				}
 				if (tmpQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED)
 				{
-					tmpList.Add (tmpQ);
+					tmpList.Add (new PWQuestion (tmpQ));
 				}
 			}
 			tmpQuiz.QuestionsUsed = tmpList;
@@ -1290,10 +1291,6 @@ namespace obvalor
 			tmpSaverForm.SaveMode = "Study Session";
 			tmpSaverForm.QuizUserDefinedName = this.CurrentQuiz.Name + " marked questions";
 			tmpSaverForm.QuizDescriptorToSave = tmpQuiz.StudySessionDescriptorXML ();
-			// The marked questions are the running quiz's own objects, so their numbering is
-			// given back to the running quiz once the descriptor is made.
-			QuestionDatabaseMiner.AssignQuizRelativeQuestionNumbering (CurrentQuiz.QuestionsUsed);
-			lbQuestions.Invalidate ();
 			tmpSaverForm.MdiParent = AppController.SharedInstance ();
 			tmpSaverForm.Show ();
 		}
