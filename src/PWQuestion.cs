@@ -473,9 +473,9 @@ namespace obvalor
 				if( oneval == 2 ) { arrNewExplanations.Add(ExplanationB); }
 				if( oneval == 3 ) { arrNewExplanations.Add(ExplanationC); }
 			}
-			ExplanationA = arrNewExplanations[0].ToString();
-			ExplanationB = arrNewExplanations[1].ToString();
-			ExplanationC = arrNewExplanations[2].ToString();
+			ExplanationA = (string)arrNewExplanations[0];
+			ExplanationB = (string)arrNewExplanations[1];
+			ExplanationC = (string)arrNewExplanations[2];
 
 			// At most one of the three tests below matches, because arrOrder holds each slot
 			// number once.
