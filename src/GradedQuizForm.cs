@@ -991,6 +991,13 @@ namespace obvalor
 			}
 			
 			
+			foreach( PictureBox pb in new PictureBox[] { pbAnswerA, pbAnswerB, pbAnswerC } )
+			{
+				if( pb.Image != null )
+				{
+					pb.Image.Dispose();
+				}
+			}
 			pbAnswerA.Image = null;
 			pbAnswerB.Image = null;
 			pbAnswerC.Image = null;
@@ -1256,6 +1263,7 @@ namespace obvalor
 			}
 			
 			e.Graphics.DrawImage( image, e.Bounds.X, e.Bounds.Y, 14, 14 );
+			image.Dispose();
 			
 			// draw the focus rectangle
 			e.DrawFocusRectangle();
@@ -1345,6 +1353,7 @@ namespace obvalor
 					width = w;
 				}
 			}
+			g.Dispose();
 			
 			return width;
 		}
