@@ -114,11 +114,12 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 				totalHeightOnPageUsed += temp + spaceBetweenQuestions;
 			}
 
+			int		firstQuestionOnPage = CurrentQuestionIndex;
 			while (CurrentQuestionIndex < QuestionsToPrint.Count)
 			{
 				ppwq = (PrintablePWQuestionWithExplanation)QuestionsToPrint[CurrentQuestionIndex];
 				int heightOfQuestion = ppwq.HeightOfQuestionWithPrintAreaWidth_Font_graphicsContext(myWidth, questionFont, e.Graphics);
-				if (totalHeightOnPageUsed + heightOfQuestion > myHeight - titleFont.GetHeight())
+				if (totalHeightOnPageUsed + heightOfQuestion > myHeight - titleFont.GetHeight() && (CurrentQuestionIndex > firstQuestionOnPage || pagesPrinted == 0))
 				{
 					break;
 				}

@@ -188,17 +188,20 @@ namespace obvalor
 
             // If there is more room on this page for an entire question block, print the entire
             // question block. The last page will have a variable height.
+            int firstQuestionOnPage = CurrentQuestionIndex;
             while (CurrentQuestionIndex < QuestionsToPrint.Count)
             {
                 pqwe = (PrintablePWQuestion)QuestionsToPrint[CurrentQuestionIndex];
                 // Only whole questions are placed; a question that does not fit moves in full to
-                // the next page.
+                // the next page. One that does not fit a page without the name line is placed alone
+                // on such a page, since no later page has more room.
                 int questionHeight = pqwe.HeightOfQuestionWithPrintAreaWidth_Font_graphicsContext(printAreaWidth, questionFont,
                     e.Graphics);
                 // The title font height is a guess of how much space we need at the bottom of the page for page numbers and
                 // timestamps. It doesn't really matter that it's not exact since it will only matter on the page on which
                 // all the quiz questions will not fit.
-                if (allPrintElementsHeight + questionHeight <= printAreaHeight - titleFont.GetHeight())
+                if (allPrintElementsHeight + questionHeight <= printAreaHeight - titleFont.GetHeight()
+                    || (CurrentQuestionIndex == firstQuestionOnPage && pagesPrinted > 0))
                 {
                     pqwe.Draw(innerXOrigin, yIndex, printAreaWidth, questionFont, e.Graphics);
                     yIndex += questionHeight + spacerHeight;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing.Printing;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 
 using NUnit.Framework;
@@ -62,6 +63,23 @@ namespace obvalor
 		}
 
 		/// <summary>
+		/// Draws a printer's document as the preview does and returns its page count, stopping at
+		/// 20 pages.
+		/// </summary>
+		private static int PageCount(PrintDocument document)
+		{
+			int pages = 0;
+			document.PrintPage += delegate(object sender, PrintPageEventArgs e)
+			{
+				pages++;
+				e.HasMorePages = e.HasMorePages && pages < 20;
+			};
+			document.PrintController = new PreviewPrintController();
+			document.Print();
+			return pages;
+		}
+
+		/// <summary>
 		/// Opens the quiz printer on the 12-question demo test, as the stored quizzes window does.
 		/// </summary>
 		private static QuizPrinterForm OpenQuizPrinter()
@@ -113,6 +131,27 @@ namespace obvalor
 			PreviewPageInfo[] pages = PreviewPages(form, "btnPreviewInstructorKey_Click");
 			Assert.AreEqual(2, pages.Length);
 			AssertPrints(form, "btnPrintInstructorKey_Click");
+			form.Close();
+		}
+
+		/// <summary>
+		/// A question taller than a page goes alone on the second page of the quiz and of the
+		/// instructor key, after the title and name line, and the job ends there.
+		/// </summary>
+		[Test]
+		public void testQuestionTallerThanPage()
+		{
+			QuizPrinterForm form = OpenQuizPrinter();
+			PWQuestion question = (PWQuestion)form.QuizToPrint.QuestionsUsed[0];
+			question.Question = new StringBuilder().Insert(0, question.Question + " ", 150).ToString();
+			ArrayList questions = new ArrayList();
+			questions.Add(question);
+			QuizPrinter quizPrinter = new QuizPrinter();
+			quizPrinter.QuestionsInQuiz = questions;
+			Assert.AreEqual(2, PageCount(quizPrinter.pd));
+			InstructorKeyPrinter keyPrinter = new InstructorKeyPrinter();
+			keyPrinter.QuestionsInQuiz = questions;
+			Assert.AreEqual(2, PageCount(keyPrinter.pd));
 			form.Close();
 		}
 
