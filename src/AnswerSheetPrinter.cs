@@ -68,9 +68,10 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 			timeStamp = System.DateTime.Now;
 			
 			//--- do the conversion
-			//converts QuestionsInQuiz to questionsToPrint
-			if (QuestionsToPrint.Count == 0)
+			//converts QuestionsInQuiz to questionsToPrint, anew for each job
+			if (QuestionsInQuiz != null)
 			{
+				QuestionsToPrint.Clear();
 				for (int i = 0; i < QuestionsInQuiz.Count; i++)
 				{
 					PWQuestion pwq = (PWQuestion)QuestionsInQuiz[i];

@@ -66,9 +66,10 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 			titleFont = new Font("Arial", 14, FontStyle.Bold);
 			timeStamp = System.DateTime.Now;
 			
-			//converts QuestionsInQuiz to questionsToPrint
-			if (QuestionsToPrint.Count == 0)
+			//converts QuestionsInQuiz to questionsToPrint, anew for each job
+			if (QuestionsInQuiz != null)
 			{
+				QuestionsToPrint.Clear();
 				for (int i = 0; i < QuestionsInQuiz.Count; i++)
 				{
 					PWQuestion pwq = (PWQuestion)QuestionsInQuiz[i];

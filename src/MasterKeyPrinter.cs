@@ -59,9 +59,10 @@ namespace obvalor
 			timeStamp = System.DateTime.Now;
 			
 			//--- do the conversion
-			//converts QuestionsInQuiz to questionsToPrint
-			if (QuestionsToPrint.Count == 0)
+			//converts QuestionsInQuiz to questionsToPrint, anew for each job
+			if (QuestionsInQuiz != null)
 			{
+				QuestionsToPrint.Clear();
 				for (int i = 0; i < QuestionsInQuiz.Count; i++)
 				{
 					PWQuestion pwq = (PWQuestion)QuestionsInQuiz[i];

@@ -119,10 +119,11 @@ namespace obvalor
 
             timeStamp = DateTime.Now;
 
-            // The printable list is built only when empty, so a list supplied through
-            // QuestionsToPrint is used as is and a second print job reuses the first job's list.
-            if (QuestionsToPrint.Count == 0)
+            // The printable list is built anew for each job from QuestionsInQuiz, so a changed
+            // quiz list is printed; a list supplied through QuestionsToPrint alone is used as is.
+            if (QuestionsInQuiz != null)
             {
+                QuestionsToPrint.Clear();
                 foreach (PWQuestion q in QuestionsInQuiz)
                 {
                     PrintablePWQuestion pq = new PrintablePWQuestion();
@@ -133,8 +134,8 @@ namespace obvalor
                     pq.AnswerB = q.AnswerB;
                     pq.AnswerC = q.AnswerC;
                     pq.CorrectChoice = q.CorrectChoice;
-                    // The FAA number setting is copied when the list is built; changing
-                    // ShouldPrintFaaNum later does not affect an existing list.
+                    // The FAA number setting is copied when the list is built at the job's
+                    // begin; changing ShouldPrintFaaNum later affects the next job.
                     pq.ShouldPrintFaaNumber = ShouldPrintFaaNum;
                     QuestionsToPrint.Add(pq);
                 }

@@ -111,6 +111,12 @@ namespace obvalor
 			PreviewPageInfo[] pages = PreviewPages(form, "btnPrintPreviewAnswerSheet_Click");
 			Assert.AreEqual(1, pages.Length);
 			AssertPrints(form, "btnPrintAnswerSheet_Click");
+			// The same printer then prints the 12-question quiz after a 600-question one.
+			AnswerSheetPrinter printer = new AnswerSheetPrinter();
+			printer.QuestionsInQuiz = ArrayList.Repeat(form.QuizToPrint.QuestionsUsed[0], 600);
+			Assert.Greater(PageCount(printer.pd), 1);
+			printer.QuestionsInQuiz = form.QuizToPrint.QuestionsUsed;
+			Assert.AreEqual(1, PageCount(printer.pd));
 			form.Close();
 		}
 
