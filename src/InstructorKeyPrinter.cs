@@ -88,6 +88,7 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 				}
 			}
 			CurrentQuestionIndex = 0;
+			pagesPrinted = 0;
 		}
 
 		// EVENT HANDLER ----------------------------------------------------

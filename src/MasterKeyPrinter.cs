@@ -79,6 +79,7 @@ namespace obvalor
 				}
 			}
 			CurrentQuestionIndex = 0;
+			pagesPrinted = 0;
 		}
 
 		// EVENT HANDLER ----------------------------------------------------

@@ -140,9 +140,10 @@ namespace obvalor
                     QuestionsToPrint.Add(pq);
                 }
             }
-            // Reset so every print job, including a preview followed by a print, starts at the
-            // first question.
+            // Reset so every print job, including a preview followed by a print or one after a
+            // job that ended early, starts at the first question on page 1.
             CurrentQuestionIndex = 0;
+            pagesPrinted = 0;
         }
 
         /// <summary>
