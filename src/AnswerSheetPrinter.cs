@@ -132,7 +132,7 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 
 			yAxisLocation = myTop;
 			//print until you are out of space
-			int numberOfColmnsInProblemToPrint = myWidth / numColumnsToPrint;
+			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (numColumnsToPrint + 10);
 			int columnsPrintedSoFar = 0;
 			int numColumnsToCreate = numberOfColmnsInProblemToPrint - 1;
 			while (CurrentQuestionIndex < QuestionsToPrint.Count)
@@ -156,11 +156,11 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 				columnLeft += 10 * columnsPrintedSoFar;
 
 				//print first column
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, columnNumberWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, columnNumberWidth, heightOfRectangleRow);
 				e.Graphics.DrawString(ppwq.QuizQNum.ToString(), questionFont, Brushes.Black, new PointF(columnLeft, myTop));
 				columnLeft += columnNumberWidth;
 				//print second column
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, faaQNumColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, faaQNumColumnWidth, heightOfRectangleRow);
 				if (ShouldPrintFaaNum)
 				{
 					e.Graphics.DrawString(ppwq.FaaQnum, questionFont, Brushes.Black, new PointF(columnLeft, myTop));
@@ -168,13 +168,13 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 				columnLeft += faaQNumColumnWidth;
 
 				//print A
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
 				columnLeft += answerLetterColumnWidth;
 				//print B
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, spacerColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, spacerColumnWidth, heightOfRectangleRow);
 				columnLeft += spacerColumnWidth;
 				//print C
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
 
 				myTop += heightOfRectangleRow;
 				CurrentQuestionIndex++;

@@ -123,7 +123,7 @@ namespace obvalor
 
 			yAxisLocation = myTop;
 			//print until you are out of space
-			int numberOfColmnsInProblemToPrint = myWidth / numColumnsToPrint;
+			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (numColumnsToPrint + 10);
 			int columnsPrintedSoFar = 0;
 			int numColumnsToCreate = numberOfColmnsInProblemToPrint - 1;
 			while (CurrentQuestionIndex < QuestionsToPrint.Count)
@@ -147,30 +147,30 @@ namespace obvalor
 				columnLeft += 10 * columnsPrintedSoFar;
 
 				//print first column
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, columnNumberWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, columnNumberWidth, heightOfRectangleRow);
 				e.Graphics.DrawString(ppwq.QuizQNum.ToString(), questionFont, Brushes.Black, new PointF(columnLeft, myTop));
 				columnLeft += columnNumberWidth;
 				//print second column
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, faaQNumColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, faaQNumColumnWidth, heightOfRectangleRow);
 				e.Graphics.DrawString(ppwq.FaaQnum, questionFont, Brushes.Black, new PointF(columnLeft, myTop));
 				columnLeft += faaQNumColumnWidth;
 
 				//print A
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
 				if (ppwq.CorrectChoice == "A")
 				{
 					e.Graphics.DrawString("A", questionFont, Brushes.Black, new PointF(columnLeft, myTop));
 				}
 				columnLeft += answerLetterColumnWidth;
 				//print B
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, spacerColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, spacerColumnWidth, heightOfRectangleRow);
 				if (ppwq.CorrectChoice == "B")
 				{
 					e.Graphics.DrawString("B", questionFont, Brushes.Black, new PointF(columnLeft, myTop));
 				}
 				columnLeft += spacerColumnWidth;
 				//print C
-				e.Graphics.DrawRectangle(new Pen(Color.Black, 1), columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
+				e.Graphics.DrawRectangle(Pens.Black, columnLeft, myTop, answerLetterColumnWidth, heightOfRectangleRow);
 				if (ppwq.CorrectChoice == "C")
 				{
 					e.Graphics.DrawString("C", questionFont, Brushes.Black, new PointF(columnLeft, myTop));
