@@ -347,6 +347,8 @@ namespace obvalor
             // nothing is sent to a device.
             previewDlg.Document = q.pd;
             previewDlg.ShowDialog();
+            previewDlg.Dispose();
+            q.pd.Dispose();
         }
 
         /// <summary>
@@ -395,6 +397,8 @@ namespace obvalor
             PrintPreviewDialog previewDlg = new PrintPreviewDialog();
             previewDlg.Document = p.pd;
             previewDlg.ShowDialog();
+            previewDlg.Dispose();
+            p.pd.Dispose();
         }
 
         /// <summary>
@@ -437,6 +441,8 @@ namespace obvalor
             PrintPreviewDialog previewDlg = new PrintPreviewDialog();
             previewDlg.Document = p.pd;
             previewDlg.ShowDialog();
+            previewDlg.Dispose();
+            p.pd.Dispose();
         }
 
         /// <summary>
@@ -478,6 +484,8 @@ namespace obvalor
             PrintPreviewDialog previewDlg = new PrintPreviewDialog();
             previewDlg.Document = p.pd;
             previewDlg.ShowDialog();
+            previewDlg.Dispose();
+            p.pd.Dispose();
         }
 
         /// <summary>
