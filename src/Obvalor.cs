@@ -113,7 +113,7 @@ namespace obvalor
             // asaqnum is stored as a decimal and converted to text with the current culture.
             q.Asaqnum = Convert.ToString(dr.GetDecimal((int)QuestionTableColumns.asaqnumIndex));
 
-            q.RecordNumber = dr.GetInt16((int)QuestionTableColumns.idIndex);
+            q.RecordNumber = dr.GetInt32((int)QuestionTableColumns.idIndex);
 
             // The lsc column is stored in the Smkc property.
             q.Smkc = dr.GetString((int)QuestionTableColumns.lscIndex);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -144,6 +145,29 @@ namespace obvalor
 			quizzes.DeleteQuizDescriptorWithUniqueID(id);
 			File.Delete(path);
 			form.Close();
+		}
+
+		[Test]
+		public void testStoredQuizLoadsQuestionWithIdAbove32767()
+		{
+			// A copy of question 1 with an id past 16 bits, under a database name no quiz uses.
+			using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + PathManager.SharedInstance().PathToQuestionsDatabase + ";Version=3;"))
+			{
+				conn.Open();
+				SQLiteCommand cmd = conn.CreateCommand();
+				cmd.CommandText = "create temp table t as select * from questions where id = 1; update t set id = 40000, db_identifier = 'TEST_ID'; insert into questions select * from t";
+				cmd.ExecuteNonQuery();
+				try
+				{
+					ObvalorQuiz quiz = ObvalorQuiz.QuizFromQuizDescriptorXML("<quizDescriptor name=\"Weather Basics (Custom)\" userDefinedName=\"\" uniqueID=\"" + Guid.NewGuid() + "\" minutesAllowed=\"25\" numberOfQuestions=\"1\"><questionsUsed><q db=\"TEST_ID\" rn=\"40000\" so=\"123\" /></questionsUsed></quizDescriptor>");
+					Assert.AreEqual(40000, ((PWQuestion)quiz.QuestionsUsed[0]).RecordNumber);
+				}
+				finally
+				{
+					cmd.CommandText = "delete from questions where id = 40000";
+					cmd.ExecuteNonQuery();
+				}
+			}
 		}
 	}
 }
