@@ -48,22 +48,20 @@ namespace obvalor
             quizTable.Columns.Add("creatorLogin", typeof(System.String));
             quizTable.Columns.Add("isActive", typeof(System.Boolean));
 
-            // Opens a new connection for each call and closes it before returning. An exception
-            // part way through skips the Close call.
-            SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
+            // Opens a new connection for each call and closes it before returning, also when an
+            // exception stops it part way through.
+            using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
             conn.Open();
-            SQLiteCommand command = conn.CreateCommand();
+            using SQLiteCommand command = conn.CreateCommand();
             // "select *" is read by position, so columns 0 to 6 must stay in this order in the
             // quizzes table.
             string commandText = string.Format("select * from {0}", TableName);
             command.CommandText = commandText;
-            SQLiteDataReader reader = command.ExecuteReader();
+            using SQLiteDataReader reader = command.ExecuteReader();
             while(reader.Read())
             {
                 DataRow r1 = quizTable.NewRow();
-                // GetInt16 throws once a record number no longer fits in 16 bits, even though the
-                // DataTable column is Int32.
-                r1["recordNumber"] = reader.GetInt16(0);
+                r1["recordNumber"] = reader.GetInt32(0);
                 // GetString throws on a NULL value, so every text column is expected to be
                 // non-null.
                 r1["uniqueID"] = reader.GetString(1);
@@ -96,7 +94,7 @@ namespace obvalor
             quizTable.Columns.Add("creatorLogin", typeof(System.String));
             quizTable.Columns.Add("isActive", typeof(System.Boolean));
 
-            SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
+            using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
             conn.Open();
             SQLiteCommand command = conn.CreateCommand();
             string commandText = string.Format("select * from {0} where creatorLogin=@creatorLogin", TableName);
@@ -106,11 +104,11 @@ namespace obvalor
             p1.Value = creatorLogin;
             command.Parameters.Add(p1);
             
-            SQLiteDataReader reader = command.ExecuteReader();
+            using SQLiteDataReader reader = command.ExecuteReader();
             while(reader.Read())
             {
                 DataRow r1 = quizTable.NewRow();
-                r1["recordNumber"] = reader.GetInt16(0);
+                r1["recordNumber"] = reader.GetInt32(0);
                 r1["uniqueID"] = reader.GetString(1);
                 r1["quizName"] = reader.GetString(2);
                 r1["quizXML"] = reader.GetString(3);
@@ -131,7 +129,7 @@ namespace obvalor
         /// </summary>
         public void UpdateActiveStateOfQuizWithUniqueID(string uniqueID, bool isActive)
         {
-            SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
+            using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
             conn.Open();
             SQLiteCommand command = conn.CreateCommand();
             string commandText = string.Format("UPDATE {0} SET isActive=@isActive WHERE uniqueID=@uniqueID", TableName);
