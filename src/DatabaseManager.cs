@@ -42,17 +42,17 @@ namespace obvalor {
 		{
 			ArrayList quizDescriptors = new ArrayList();
 
-			var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
+			using var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
 			conn.Open();
 
-			SQLiteCommand cmd = conn.CreateCommand();
+			using SQLiteCommand cmd = conn.CreateCommand();
 
 			// Each row's quizXML column is returned as a string; an empty table gives an empty
 			// list, not null.
 			String cmdString = String.Format ("SELECT * FROM {0}", TableName);
 			cmd.CommandText = cmdString;
 
-			var reader = cmd.ExecuteReader();
+			using var reader = cmd.ExecuteReader();
 
 			while (reader.Read())
 			{
@@ -185,7 +185,7 @@ namespace obvalor {
 		{
 			string quizDescriptor = "";
 
-			var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
+			using var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
 			conn.Open();
 
 			SQLiteCommand cmd = conn.CreateCommand();
@@ -197,7 +197,7 @@ namespace obvalor {
 			uniqueIDParameter.Value = uniqueID;
 			cmd.Parameters.Add (uniqueIDParameter);
 
-			var reader = cmd.ExecuteReader();
+			using var reader = cmd.ExecuteReader();
 
 			while (reader.Read())
 			{
@@ -248,7 +248,7 @@ namespace obvalor {
 		{
 			bool quizDescriptorAlreadyExists = false;
 
-			var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
+			using var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
 			conn.Open();
 
 			SQLiteCommand cmd = conn.CreateCommand();
@@ -259,7 +259,7 @@ namespace obvalor {
 			uniqueIDParameter.Value = uniqueID;
 			cmd.Parameters.Add (uniqueIDParameter);
 
-			var reader = cmd.ExecuteReader();
+			using var reader = cmd.ExecuteReader();
 			reader.Read();
 
 			// COUNT is read as a boolean, so any count of one or more means true and zero means
@@ -444,10 +444,10 @@ namespace obvalor {
 
 			// remove the record from the table by uniqueid
 
-			var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
+			using var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
 			conn.Open();
 
-			DbCommand cmd = conn.CreateCommand();
+			using DbCommand cmd = conn.CreateCommand();
 
 			string cmdString = String.Format ("DELETE FROM {0} WHERE uniqueID=@uniqueID", TableName);
 			cmd.CommandText = cmdString;
@@ -495,7 +495,7 @@ namespace obvalor {
 		public void UpdateQuizDescriptorWithUniqueID(string quizDescriptorXML, string uniqueID)
 		{
 
-			var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
+			using var conn = new SQLiteConnection ("Data Source=" + PathManager.SharedInstance().PathToPersistenceDatabase + ";Version=3;");
 			conn.Open();
 
 			SQLiteCommand cmd = conn.CreateCommand();
