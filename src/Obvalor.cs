@@ -166,7 +166,7 @@ namespace obvalor
 
             string theQuestionDatabasePath = PathManager.SharedInstance().PathToQuestionsDatabase;
             string theQuestionsTableName = ObvalorDatabaseManager.QuestionsTableName();
-            SQLiteConnection dbCnxn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", theQuestionDatabasePath));
+            using SQLiteConnection dbCnxn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", theQuestionDatabasePath));
             dbCnxn.Open();
             ArrayList testMapEntries = ObvalorInfoManager.SharedInstance().TestMapEntriesForQuizWithName(quizName);
 
@@ -184,10 +184,10 @@ namespace obvalor
                 string sqlstatement = string.Format(
                     "SELECT COUNT(*) FROM {0} WHERE asachapter='{1}' AND db_identifier='{2}' AND {3} AND deprecated=0",
                     theQuestionsTableName, pullsFromChapterNumber, db_identifier, categoryComponentStatement);
-                SQLiteCommand dbCommand = dbCnxn.CreateCommand();
+                using SQLiteCommand dbCommand = dbCnxn.CreateCommand();
                 dbCommand.CommandText = sqlstatement;
 
-                SQLiteDataReader dr = dbCommand.ExecuteReader();
+                using SQLiteDataReader dr = dbCommand.ExecuteReader();
                 // COUNT(*) always returns exactly one row, so a single Read is enough.
                 dr.Read();
                 int numItemsInChapter = dr.GetInt16(0);

@@ -131,7 +131,7 @@ namespace obvalor
 		/// </summary>
 		public string DatabaseIdentifierForDatabaseName(string dbName)
 		{
-			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
+			using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
 			conn.Open();
 			string commandText = "SELECT namestem FROM databases WHERE name = @name";
 			SQLiteCommand command = conn.CreateCommand();
@@ -139,7 +139,7 @@ namespace obvalor
 			SQLiteParameter p1 = new SQLiteParameter("@name", DbType.String);
 			p1.Value = dbName;
 			command.Parameters.Add(p1);
-			IDataReader dr = command.ExecuteReader();
+			using IDataReader dr = command.ExecuteReader();
 			dr.Read();
 			string db_identifier = dr.GetString(0);
 			conn.Close();
@@ -159,7 +159,7 @@ namespace obvalor
 		
 		public string DatabaseNameForDatabaseIdentifier(string db_identifier)
 		{
-			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
+			using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
 			conn.Open();
 			string commandText = "SELECT name FROM databases WHERE namestem = @namestem";
 			SQLiteCommand command = conn.CreateCommand();
@@ -167,7 +167,7 @@ namespace obvalor
 			SQLiteParameter p1 = new SQLiteParameter("@namestem", DbType.String);
 			p1.Value = db_identifier;
 			command.Parameters.Add(p1);
-			IDataReader dr = command.ExecuteReader();
+			using IDataReader dr = command.ExecuteReader();
 			dr.Read();
 			string db_name = dr.GetString(0);
 			conn.Close();
@@ -245,7 +245,7 @@ namespace obvalor
 		/// </summary>
 		public string DatabaseIdentifierForQuizName(string quizName)
 		{
-			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
+			using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", pathToFalconDB()));
 			conn.Open();
 			string commandText = "SELECT DISTINCT dbnamestem FROM quizinfo WHERE quizname = @quizname";
 			SQLiteCommand command = conn.CreateCommand();
@@ -253,7 +253,7 @@ namespace obvalor
 			SQLiteParameter p1 = new SQLiteParameter("@quizname", DbType.String);
 			p1.Value = quizName;
 			command.Parameters.Add(p1);
-			IDataReader dr = command.ExecuteReader();
+			using IDataReader dr = command.ExecuteReader();
 			dr.Read();
 			string db_identifier = dr.GetString(0);
 			conn.Close();

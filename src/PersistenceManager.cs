@@ -218,11 +218,11 @@ namespace obvalor {
 		public void CreateTable (string dbpath, string tableName, string tableSchema)
 		{
 
-			DbConnection conn = new SQLiteConnection("Data Source=" 
+			using DbConnection conn = new SQLiteConnection("Data Source=" 
 				+ dbpath + ";Version=3;");
 			conn.Open();
 
-			DbCommand cmd = conn.CreateCommand();
+			using DbCommand cmd = conn.CreateCommand();
 
 			string cmdString = String.Format ("CREATE TABLE {0} ({1}) ", tableName, tableSchema);
 			cmd.CommandText = cmdString;
