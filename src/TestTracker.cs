@@ -12,9 +12,9 @@ namespace obvalor
 	{
 		public void WriteTestTrackerRecordForUserLogin_quizUniqueID(string userLogin, string quizUniqueID)
 		{
-			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
+			using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
 			conn.Open();
-			SQLiteCommand command = conn.CreateCommand();
+			using SQLiteCommand command = conn.CreateCommand();
 			// The null first value lets SQLite assign the row key, so the table must have exactly
 			// four columns in this order.
 			string commandText = "insert into testtracker values (null,@uniqueid,@userLogin,@timestamp)";
@@ -29,9 +29,9 @@ namespace obvalor
 			command.Parameters.Add(p2);
 			
 			SQLiteParameter p3 = new SQLiteParameter("@timestamp", DbType.String);
-			DateTime now = DateTime.Now;
-			// The "r" format gives RFC1123 text, such as "Mon, 01 Jan 2024 09:30:00 GMT". The
-			// local time is written with a GMT label and is not converted.
+			DateTime now = DateTime.UtcNow;
+			// The "r" format gives RFC1123 text, such as "Mon, 01 Jan 2024 09:30:00 GMT", so the
+			// time is taken in UTC to match its GMT label.
 			p3.Value = now.ToString("r");
 			command.Parameters.Add(p3);
 			
@@ -46,7 +46,7 @@ namespace obvalor
 		public int NumberOfTestTrackerRecordsForUserLogin_quizUniqueID(string userLogin, string quizUniqueID)
 		{
 			int numRecs = 0;
-			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
+			using SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
 			conn.Open();
 			SQLiteCommand command = conn.CreateCommand();
 			string commandText = "select count(*) from testtracker where uniqueid=@uniqueid and userLogin=@userLogin";
@@ -60,7 +60,7 @@ namespace obvalor
 			p2.Value = userLogin;
 			command.Parameters.Add(p2);
 			
-			SQLiteDataReader reader = command.ExecuteReader();
+			using SQLiteDataReader reader = command.ExecuteReader();
 			while (reader.Read())
 			{
 				numRecs = reader.GetInt16(0);
