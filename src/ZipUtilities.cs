@@ -82,12 +82,12 @@ namespace obvalor
 		/// </summary>
 		public static void UnzipGzippedFileOptionallyDeletingZip(string pathToGZipFile, bool shouldDeleteZipFile)
 		{
-			GZipInputStream s = new GZipInputStream(File.OpenRead(pathToGZipFile));
+			using GZipInputStream s = new GZipInputStream(File.OpenRead(pathToGZipFile));
 
 			Regex r = new Regex(@"\.gz$");
 			string pathToCreatedGZipFile = r.Replace(pathToGZipFile, ""); // strip off ".gz"
 
-			FileStream streamToWrite = File.Create(pathToCreatedGZipFile);
+			using FileStream streamToWrite = File.Create(pathToCreatedGZipFile);
 			
 			int size = 2048;
 			byte[] data = new byte[2048];
@@ -113,14 +113,14 @@ namespace obvalor
 
 		public static void UnzipZippedFileOptionallyDeletingZip(string pathToZipFile, bool shouldDeleteZipFile)
 		{		
-			ZipInputStream s = new ZipInputStream(File.OpenRead(pathToZipFile));
+			using ZipInputStream s = new ZipInputStream(File.OpenRead(pathToZipFile));
 			// Only the first entry is extracted; any further entries are ignored.
 			s.GetNextEntry();
 
 			Regex r = new Regex(@"\.zip$");
 			string pathToCreatedZipFile = r.Replace(pathToZipFile, ""); // strip off ".zip"
 
-			FileStream streamToWrite = File.Create(pathToCreatedZipFile);
+			using FileStream streamToWrite = File.Create(pathToCreatedZipFile);
 			
 			int size = 2048;
 			byte[] data = new byte[2048];
