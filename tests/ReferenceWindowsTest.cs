@@ -51,12 +51,19 @@ namespace obvalor
 				list.Items[0].Selected = false;
 				list.Items[2].Selected = true;
 				Assert.AreEqual(figs + "atp_legend10.png", browser.Address);
+				// A legend with no number sorts first.
+				File.Copy(figs + "atp_legend1.png", figs + "atp_legend.png", true);
+				((RadioButton)Field(legends, "rbPrivate")).Checked = true;
+				((RadioButton)Field(legends, "rbATP")).Checked = true;
+				Assert.AreEqual("ATP Legend ", list.Items[0].Text);
+				Assert.AreEqual("ATP Legend 10", list.Items[3].Text);
 				legends.Close();
 			}
 			finally
 			{
 				File.Delete(figs + "atp_legend10.png");
 				File.Delete(figs + "atp_legend2.png");
+				File.Delete(figs + "atp_legend.png");
 			}
 		}
 
