@@ -184,9 +184,10 @@ namespace obvalor
 				PathManager.SharedInstance().PathToFigsFolder,
 				figName
 				);
-			// Only names without an extension are resolved, trying .png before .jpg. A name with
-			// an extension leaves figPath empty and nothing is shown.
-			if (string.IsNullOrEmpty(Path.GetExtension(noExtensionFigPath)))
+			// A name that is not itself a file is resolved, trying .png before .jpg, so a name with
+			// a dot such as "figure3.1" is found too. A name that is a file as given leaves figPath
+			// empty and nothing is shown.
+			if (!File.Exists(noExtensionFigPath))
 			{
 				figPath = noExtensionFigPath + ".png";
 				if ( !File.Exists(figPath) ) 
@@ -207,7 +208,7 @@ namespace obvalor
 				PathManager.SharedInstance().PathToFigsFolder,
 				figName
 				);
-			if (String.IsNullOrEmpty(Path.GetExtension(noExtensionFigPath)))
+			if (!File.Exists(noExtensionFigPath))
 			{
 				figPath = noExtensionFigPath + ".png";
 				if ( !File.Exists(figPath) ) 
@@ -278,8 +279,9 @@ namespace obvalor
 		private void FigureForm_Activated(object sender, System.EventArgs e)
 		{
 			// Selecting the first item raises SelectedIndexChanged, which shows that figure in the
-			// embedded browser. FillFigureListView always adds at least one item.
-			if (!Properties.Settings.Default.ShouldDisplayFiguresUsingExternalViewer)
+			// embedded browser. FillFigureListView always adds at least one item. A figure the
+			// user has already chosen stays selected when the window is activated again.
+			if (!Properties.Settings.Default.ShouldDisplayFiguresUsingExternalViewer && FigureListView.SelectedIndices.Count == 0)
 				SelectFirstFigure();
 		}
 

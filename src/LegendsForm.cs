@@ -276,8 +276,12 @@ namespace obvalor
 		/// </summary>
 		private void LegendsForm_Activated(object sender, System.EventArgs e)
 		{
-			// The list is rebuilt every time the form is activated, not just once. Returning to
-			// the window therefore resets the selection to the first legend.
+			// The list is built when the form is first activated. Returning to the window keeps
+			// the legend the user selected; the radio buttons rebuild the list.
+			if (lvLegends.SelectedIndices.Count > 0)
+			{
+				return;
+			}
 			string      stemName			= GetStemNameFromSelectedRadioButtons();
 			ArrayList   figList				= GetFiguresWithSpecificNameStem(stemName);
 
@@ -522,7 +526,7 @@ namespace obvalor
 		private void PopulateListViewWithArrayList(ArrayList figList)
 		{
 			// Clearing first keeps the list from accumulating entries across refills, which happen
-			// on every activation and radio change.
+			// on activation with no legend selected and on every radio change.
 			lvLegends.Items.Clear();
 
 			foreach (String name in figList) 

@@ -139,6 +139,17 @@ namespace obvalor
 				figures.Activate();
 				// Unless figures go to the external viewer, the window's own browser shows the first.
 				Assert.AreEqual(external ? null : PathManager.SharedInstance().PathToFigsFolder + "figure2.png", browser.Address);
+				if (!external)
+				{
+					// Coming back to the window keeps the figure the user chose.
+					ListView list = (ListView)Field(figures, "FigureListView");
+					list.Items[0].Selected = false;
+					list.Items[1].Selected = true;
+					ChooseQuizForm.SharedInstance().Activate();
+					figures.Activate();
+					Assert.AreEqual(PathManager.SharedInstance().PathToFigsFolder + "figure3.png", browser.Address);
+					Assert.AreEqual(1, list.SelectedIndices.Count);
+				}
 				figures.Close();
 			}
 		}
