@@ -107,5 +107,20 @@ namespace obvalor
 				GradedQuizzesDatabaseManager.SharedInstance().DeleteQuizDescriptorWithUniqueID(quiz.UniqueID);
 			}
 		}
+
+		[Test]
+		public void testEmailScoreAsksForAMissingMailingAddressField()
+		{
+			EmailScoreDialog dialog = new EmailScoreDialog();
+			foreach (string field in new string[] { "txtStudentName", "txtStudentEmail", "txtMailStreetAddress", "txtMailState", "txtMailZip", "txtMailCountry" })
+			{
+				((TextBox)Field(dialog, field)).Text = "x";
+			}
+			MethodInfo send = typeof(EmailScoreDialog).GetMethod("btnSendEmail_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+			DialogAnswerer answerer = DialogAnswerer.Run(DialogResult.OK, delegate { send.Invoke(dialog, new object[] { null, null }); });
+			Assert.AreEqual(new string[] { "City is a required field." }, answerer.Captions.ToArray());
+			Assert.IsFalse(dialog.DialogShouldClose);
+			dialog.Dispose();
+		}
 	}
 }
