@@ -77,6 +77,11 @@ namespace obvalor
 				+ "FAATestingCenters.html";
 			try
 			{
+				// Navigate does not raise FileNotFoundException for a missing local file.
+				if (!File.Exists(faaTestingCentersSupportFile))
+				{
+					throw new FileNotFoundException(null, faaTestingCentersSupportFile);
+				}
 				webBrowser1.Navigate(
 					faaTestingCentersSupportFile
 					);

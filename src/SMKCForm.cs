@@ -85,8 +85,12 @@ namespace obvalor
 			string filePath = PathManager.SharedInstance().PathToSupportFilesFolder + "lsc_defs.html";
 			try
 			{
-				// Navigate may not raise FileNotFoundException for a missing local file, so the
-				// browser can instead show its own error page and the catch below would not run.
+				// Navigate does not raise FileNotFoundException for a missing local file, so the
+				// file is checked first and the catch below shows the warning.
+				if (!File.Exists(filePath))
+				{
+					throw new FileNotFoundException(null, filePath);
+				}
 				webBrowser1.Navigate(filePath);
 			}	
 			catch (FileNotFoundException)
