@@ -584,6 +584,7 @@ namespace obvalor
 					longestTitleWidth = width;
 				}
 			}
+			graphics.Dispose();
 
 			return longestTitleWidth;
 		}
@@ -789,6 +790,7 @@ namespace obvalor
 			{
 				cgqrd.Close();
 			}
+			cgqrd.Dispose();
 			// This runs on both confirm and cancel so that the bound Enabled states re-read
 			// GradedQuizzesListboxHasItems.
 			this.OnGradedQuizzesListboxHasItemsChanged();
@@ -874,6 +876,7 @@ namespace obvalor
 
 			// Display it.
 			previewDialog.ShowDialog();
+			previewDialog.Dispose();
 		}
 
 		public void btnEmailScore_Click(object sender, System.EventArgs e)
@@ -989,6 +992,7 @@ namespace obvalor
 			{
 				esd.Close();
 			}
+			esd.Dispose();
 		}
 
 		/// <summary>

@@ -457,6 +457,7 @@ namespace obvalor
 				if (width > longestWidth)
 					longestWidth = width;
 			}
+			dc.Dispose();
 
 			return longestWidth;
 		}
@@ -661,6 +662,7 @@ namespace obvalor
 				// Have to close since we don't have a close control.
 				confirmDelDialog.Close();
 			}
+			confirmDelDialog.Dispose();
 
 			// Tell everyone who cares whether the listBox has items.
 			OnGradedQuizzesListboxHasItemsChanged();
