@@ -573,10 +573,10 @@ namespace obvalor {
 
 					// write explanation
 					string explanation = q.Explanation;
-					// Each line break (CRLF, or the LF that Environment.NewLine gives on Mono) is
-					// replaced. Each explanation must stay on one line, because the "~" and "@"
-					// prefixes apply only to the line they start.
-					Regex reNewLine = new Regex("\\r?\\n");
+					// Each line break (CRLF, a lone LF as Environment.NewLine gives on Mono, or a
+					// lone CR) is replaced. Each explanation must stay on one line, because the "~"
+					// and "@" prefixes apply only to the line they start.
+					Regex reNewLine = new Regex("\\r?\\n|\\r");
 					string ignoreNewLine = reNewLine.Replace(explanation, " ");
 					tw.WriteLine("~ {0}", ignoreNewLine);
 					// The same flattened explanation is written under both prefixes.
