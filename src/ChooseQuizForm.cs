@@ -39,6 +39,8 @@ namespace obvalor
 		private NotificationCenter.UpdateCompletedSuccessfullyHandler updateCompletedSuccessfullyHandler;
 		private NotificationCenter.InitLockDownStateHandler initLockDownStateHandler;
 		private NotificationCenter.ReleaseLockDownStateHandler releaseLockDownStateHandler;
+		// True from a lock-down notification until its release, so refilling the tests keeps Study locked.
+		private bool lockedDown;
 
 #region Bindables
 
@@ -538,6 +540,7 @@ namespace obvalor
 		public void HandleInitLockDownState(object sender)
 		{
 			// Lock-down disables only the Study button. Take a Test stays available.
+			this.lockedDown = true;
 			this.buttonCreateStudy.Enabled = false;
 		}
 
@@ -549,6 +552,7 @@ namespace obvalor
 		{
 			// Release re-enables Study even when the current database has no tests. The next
 			// repopulation corrects this.
+			this.lockedDown = false;
 			this.buttonCreateStudy.Enabled = true;
 		}
 
@@ -759,9 +763,10 @@ namespace obvalor
 				this.comboBoxTestName.Text = this.comboBoxTestName.Items[0].ToString();
 			}
 			// The buttons are enabled only at this point, after at least one test has been listed
-			// and selected. Every early return above leaves them disabled.
+			// and selected. Every early return above leaves them disabled, and Study stays
+			// disabled during a lock-down.
 			this.buttonTakeTest.Enabled = true;
-			this.buttonCreateStudy.Enabled = true;
+			this.buttonCreateStudy.Enabled = !this.lockedDown;
 		}
 
 		/// <summary>

@@ -57,8 +57,14 @@ namespace obvalor
 			QuizForm quizForm = (QuizForm)appController.ActiveMdiChild;
 			Assert.AreEqual("Airspace and Systems Test", quizForm.CurrentQuiz.Name);
 			Assert.AreEqual(9, quizForm.CurrentQuiz.NumberOfQuestions);
+
+			// While the test runs, choosing another database keeps Study locked; closing it frees Study.
+			Button study = (Button)QuizFormTest.Field(chooseQuizForm, "buttonCreateStudy");
+			databases.SelectedItem = "Weather Basics";
+			Assert.IsFalse(study.Enabled);
 			quizForm.QuizIsCompleted = true;
 			quizForm.Close();
+			Assert.IsTrue(study.Enabled);
 		}
 	}
 }
