@@ -523,6 +523,7 @@ namespace obvalor
 		public void HandleActivationInfoChanged()
 		{
 			PopulateProductTypeComboBox();
+			OnMultipleProductsRegisteredChanged();
 		}
 
 		/// <summary>
