@@ -88,9 +88,12 @@ namespace obvalor
             {
                 currentQuestionIndex = value;
                 this.OnCurrentQuestionIndexChanged();
-                // The label is computed from the index; Mono refreshes a binding only on its own
-                // property's Changed event.
+                // The label and the answer fonts are computed from the index; Mono refreshes a
+                // binding only on its own property's Changed event.
                 this.OnCurrentQuestionLabelChanged();
+                this.OnAnswerChoiceAFontChanged();
+                this.OnAnswerChoiceBFontChanged();
+                this.OnAnswerChoiceCFontChanged();
             }
         }
 

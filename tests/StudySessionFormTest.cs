@@ -125,6 +125,12 @@ namespace obvalor
 			answerB.ContextMenu.MenuItems[0].PerformClick();
 			Assert.IsTrue(question.AnswerChoiceBHasBeenEliminated);
 			Assert.IsTrue(answerB.Font.Strikeout);
+
+			// The strikeout stays with its question.
+			session.CurrentQuestionIndex = 1;
+			Assert.IsFalse(answerB.Font.Strikeout);
+			session.CurrentQuestionIndex = 0;
+			Assert.IsTrue(answerB.Font.Strikeout);
 			answerB.ContextMenu.MenuItems[1].PerformClick();
 			Assert.IsFalse(answerB.Font.Strikeout);
 			session.StudySessionIsCompleted = true;
