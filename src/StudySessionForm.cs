@@ -1606,7 +1606,8 @@ namespace obvalor
 			int index = 0;
 			bool moreMatches = true;
 
-			while (moreMatches == true)
+			// An empty word would match at the same index forever, so it has no matches.
+			while (moreMatches == true && wordToSearchFor.Length > 0)
 			{
 				if (case_sensitive == true)
 				{

@@ -126,9 +126,11 @@ namespace obvalor
 			Assert.IsTrue(question.AnswerChoiceBHasBeenEliminated);
 			Assert.IsTrue(answerB.Font.Strikeout);
 
-			// The strikeout stays with its question.
+			// The strikeout stays with its question; an empty choice on the next one is shown empty.
+			((PWQuestion)session.CurrentQuiz.QuestionsUsed[1]).AnswerC = "";
 			session.CurrentQuestionIndex = 1;
 			Assert.IsFalse(answerB.Font.Strikeout);
+			Assert.AreEqual("", ((RichTextBox)Field(session, "rtbAnswerC")).Text.Trim());
 			session.CurrentQuestionIndex = 0;
 			Assert.IsTrue(answerB.Font.Strikeout);
 			answerB.ContextMenu.MenuItems[1].PerformClick();
