@@ -1332,8 +1332,8 @@ namespace obvalor
 			Image tmpImage = null;
 			if (tmpQuestion.MarkedStatus == PWQuestion.CONSTQUESTIONUNDONE)
 			{
-				// A new Bitmap is made on every draw and never disposed. Statuses outside these
-				// four leave tmpImage null.
+				// A new Bitmap is made on every draw and disposed once drawn. Statuses outside
+				// these four leave tmpImage null.
 				tmpImage = new Bitmap (obvalor.Properties.Resources.gray_bulb); // unanswered image
 			}
 			else if (tmpQuestion.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED)
@@ -1353,6 +1353,7 @@ namespace obvalor
 
 			e.Graphics.DrawImage (tmpImage,
 			                      e.Bounds.X, e.Bounds.Y, 14, 14);
+			tmpImage.Dispose ();
 			
 			e.DrawFocusRectangle ();
 		}
