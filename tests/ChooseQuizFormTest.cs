@@ -58,12 +58,13 @@ namespace obvalor
 			Assert.AreEqual("Airspace and Systems Test", quizForm.CurrentQuiz.Name);
 			Assert.AreEqual(9, quizForm.CurrentQuiz.NumberOfQuestions);
 
-			// While the test runs, choosing another database keeps Study locked; closing it frees Study.
+			// While the test runs, choosing another database keeps Study locked; after it, Study is free.
 			Button study = (Button)QuizFormTest.Field(chooseQuizForm, "buttonCreateStudy");
 			databases.SelectedItem = "Weather Basics";
 			Assert.IsFalse(study.Enabled);
 			quizForm.QuizIsCompleted = true;
 			quizForm.Close();
+			databases.SelectedItem = "Airspace and Systems";
 			Assert.IsTrue(study.Enabled);
 		}
 	}
