@@ -1202,12 +1202,13 @@ namespace obvalor
 			ObvalorQuiz tempQ = ObvalorInfoManager.SharedInstance().QuizWithName(CurrentQuiz.Name);
 			tempQ.UniqueID = Guid.NewGuid().ToString();
 			ArrayList custArrayList = new ArrayList();
+			// The session takes copies, so numbering them leaves the running session's questions alone.
 			foreach (PWQuestion theQ in this.CurrentQuiz.QuestionsUsed) {
 				if (theQ.MarkedStatus == 1) {
-					custArrayList.Add(theQ);
+					custArrayList.Add(new PWQuestion(theQ));
 				}
 				if (theQ.MarkedStatus == 3) {
-					custArrayList.Add(theQ);
+					custArrayList.Add(new PWQuestion(theQ));
 				}
 			}
 			tempQ.QuestionsUsed = custArrayList;

@@ -182,6 +182,8 @@ namespace obvalor
 				saver = (QuizSaverForm)appController.ActiveMdiChild;
 				StringAssert.Contains("numberOfQuestions=\"1\"", (string)saver.QuizDescriptorToSave);
 				saver.Close();
+				// The running session keeps its own numbering.
+				Assert.AreEqual("Question " + (session.CurrentQuestionIndex + 1), Current(session).QuestionNumberString);
 
 				((RadioButton)Field(session, "btnAnswerA")).PerformClick();
 				Invoke(session, "menuItemResetAllQuestions_Click", null, null);
