@@ -226,16 +226,20 @@ namespace obvalor
 		}
 
 		/// <summary>
-		/// Every activation rebuilds the grid from the test map. This resets each QuestionsInStudy
-		/// cell to 0 and each topic to "All", then recomputes the total label.
+		/// The first activation builds the grid from the test map, with each QuestionsInStudy cell
+		/// at 0 and each topic at "All", and computes the total label. Later activations keep what
+		/// the user has entered.
 		/// </summary>
 		private void DefineStudySessionForm_Activated(object sender, System.EventArgs e)
 		{
 			string description = String.Format("Study Session Map for {0} Test", CurrentQuiz.Name);
 			
 			lblDescription.Text = description;
-			PopulateDataGridView();
-			DisplayTotalNumberOfQuestionsChosen();
+			if (dgvQuestions.Columns.Count == 0)
+			{
+				PopulateDataGridView();
+				DisplayTotalNumberOfQuestionsChosen();
+			}
 		}
 
 		//+==============================+

@@ -47,8 +47,9 @@ namespace obvalor
 			session.StudySessionIsCompleted = true;
 			session.Close();
 
+			// Back on the map, the topic chosen still limits chapter 1.
 			((Button)StudySessionFormTest.Field(define, "btnAllQuestions")).PerformClick();
-			Assert.AreEqual("15 questions", total.Text);
+			Assert.AreEqual("12 questions", total.Text);
 			((Button)StudySessionFormTest.Field(define, "btnReset")).PerformClick();
 			Assert.AreEqual("0 questions", total.Text);
 			Assert.AreEqual("5", grid.Rows[0].Cells["AvailableInStudy"].Value.ToString());
@@ -56,7 +57,7 @@ namespace obvalor
 			Assert.AreEqual(1, DialogAnswerer.Run(DialogResult.OK, delegate { ((Button)StudySessionFormTest.Field(define, "btnCreate")).PerformClick(); }).Captions.Count);
 			Assert.AreSame(define, appController.ActiveMdiChild);
 
-			// A count typed as text counts as 0, and the window still rebuilds when it is next activated.
+			// A count typed as text counts as 0, and the counts stay when the window is next activated.
 			grid.Rows[1].Cells["QuestionsInStudy"].Value = "3";
 			grid.Focus();
 			grid.CurrentCell = grid.Rows[0].Cells["QuestionsInStudy"];
@@ -69,7 +70,8 @@ namespace obvalor
 			session = (StudySessionForm)appController.ActiveMdiChild;
 			Assert.AreEqual(3, session.CurrentQuiz.NumberOfQuestions);
 			StudySessionFormTest.Invoke(define, "DefineStudySessionForm_Activated", null, null);
-			Assert.AreEqual("0 questions", total.Text);
+			Assert.AreEqual("3 questions", total.Text);
+			Assert.AreEqual("3", grid.Rows[1].Cells["QuestionsInStudy"].Value.ToString());
 			session.StudySessionIsCompleted = true;
 			session.Close();
 
