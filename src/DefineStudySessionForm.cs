@@ -274,6 +274,7 @@ namespace obvalor
 				combo.SelectedIndexChanged -= new EventHandler(this.ComboBox_SelectedIndexChanged);
 				// Add the event handler. 
 				combo.SelectedIndexChanged += new EventHandler(this.ComboBox_SelectedIndexChanged);
+				combo.DropDown -= new EventHandler(this.ComboBox_DropDown);
 				combo.DropDown += new EventHandler(this.ComboBox_DropDown);
 			}
 		}
@@ -291,6 +292,9 @@ namespace obvalor
 		/// <param name="e"></param>
 		private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			// A reused editing control is emptied for its next cell, with no item selected.
+			if ((sender as ComboBox).SelectedItem == null)
+				return;
 			(sender as ComboBox).BackColor =  Color.White;
 			string selectedTopicTitle = (sender as ComboBox).SelectedItem.ToString();
 			int selectedTopic=(sender as ComboBox).SelectedIndex;
