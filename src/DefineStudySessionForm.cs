@@ -335,6 +335,12 @@ namespace obvalor
 				//with the total number of questions for the chapter.
 				string chapterQuestionCount = CurrentQuiz.AvailableQuestionsPerChapter()[chapterNumber.ToString()].ToString();
 				dgvQuestions.CurrentRow.Cells["QuestionsInStudy"].Value = chapterQuestionCount;
+				// The topic goes back to "All" and the limit to the chapter's; empty chapters have no topic.
+				if (dgvQuestions.CurrentRow.Cells["Topic"].Value != null)
+				{
+					dgvQuestions.CurrentRow.Cells["Topic"].Value = "All";
+					dgvQuestions.CurrentRow.Cells["AvailableInStudy"].Value = chapterQuestionCount;
+				}
 			}
 		}
 
