@@ -526,9 +526,18 @@ namespace obvalor
                 // Without a resolver, Load does not fetch external DTDs or entities that the
                 // chosen file refers to.
                 xmlDocument.XmlResolver = null;
-                xmlDocument.Load(pathname);
+                // A file that is not well-formed XML is no quiz descriptor either.
+                try
+                {
+                    xmlDocument.Load(pathname);
+                }
+                catch (XmlException)
+                {
+                    return;
+                }
 
-                string quizDescriptor = xmlDocument.OuterXml;
+                // The root element alone, without any XML declaration the file begins with.
+                string quizDescriptor = xmlDocument.DocumentElement.OuterXml;
                 // Try to convert the text to a quiz. If it doesn't look like a quiz descriptor, return
                 if (quizDescriptor.StartsWith("<quizDescriptor name=") == true)
                 {

@@ -137,12 +137,17 @@ namespace obvalor
 			DialogAnswerer.Run(DialogResult.OK, delegate { Click(form, "btnRemoveQuiz"); });
 			Assert.IsFalse(quizzes.QuizWithUniqueIdAlreadyExists(id));
 
-			// Imported once it is stored again; the second import is refused.
+			// Imported once it is stored again, also from a file that begins with an XML
+			// declaration; the second import is refused.
+			File.WriteAllText(path, "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + File.ReadAllText(path));
 			TypeAndAnswer(path, delegate { Click(form, "btnImportQuiz"); });
 			Assert.IsTrue(quizzes.QuizWithUniqueIdAlreadyExists(id));
 			ArrayList captions = TypeAndAnswer(path, delegate { Click(form, "btnImportQuiz"); });
 			Assert.AreEqual("Quiz Already Exists", captions[captions.Count - 1]);
 			quizzes.DeleteQuizDescriptorWithUniqueID(id);
+			// A file that is not XML imports nothing.
+			File.WriteAllText(path, "<quizDescriptor name=");
+			Assert.DoesNotThrow(delegate { TypeAndAnswer(path, delegate { Click(form, "btnImportQuiz"); }); });
 			File.Delete(path);
 			form.Close();
 		}
