@@ -467,6 +467,7 @@ namespace obvalor
             {
                 confirmStoredQuizRemovalDialog.Close();
             }
+            confirmStoredQuizRemovalDialog.Dispose();
             // This is raised whether or not the removal was confirmed, so the bound buttons always
             // re-read the item count afterwards.
             this.OnStoredQuizListBoxHasResultsChanged();
@@ -589,6 +590,7 @@ namespace obvalor
             {
                 // Get the new quiz name out of the dialog
                 string newDisplayName = renameQuizDialog.QuizName;
+                renameQuizDialog.Dispose();
                 // An empty name leaves the quiz unchanged.
                 if (newDisplayName.Length <= 0)
                     return;
@@ -603,6 +605,7 @@ namespace obvalor
             else
             {
                 renameQuizDialog.Close();
+                renameQuizDialog.Dispose();
             }
         }
 

@@ -353,6 +353,7 @@ namespace obvalor
 				} else {
 					dialog.Close();
 				}
+				dialog.Dispose();
 			}
 
 			//now because we modified the number of items in the list box, we
@@ -417,6 +418,7 @@ namespace obvalor
 			} else {
 				dialog.Close();
 			}
+			dialog.Dispose();
 		}
 
 		/// <summary>
