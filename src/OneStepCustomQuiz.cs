@@ -19,7 +19,7 @@ namespace obvalor
 		private System.Windows.Forms.TextBox txtNumberOfQuestions;
 		/// <summary>
 		/// Cached quiz built from the current selections; it is cleared on load and whenever the
-		/// test bank changes, so a stale quiz is not reused for another bank.
+		/// test bank, the checked chapters or the total change, so a stale quiz is not reused.
 		/// </summary>
 		ObvalorQuiz currentQuiz;
 		private System.Windows.Forms.Label lblQuizType;
@@ -88,6 +88,7 @@ namespace obvalor
 			this.lvChapters.TabIndex = 1;
 			this.lvChapters.UseCompatibleStateImageBehavior = false;
 			this.lvChapters.View = System.Windows.Forms.View.Details;
+			this.lvChapters.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.Selection_Changed);
 			// 
 			// columnHeader1
 			// 
@@ -115,6 +116,7 @@ namespace obvalor
 			this.txtNumberOfQuestions.Size = new System.Drawing.Size(48, 20);
 			this.txtNumberOfQuestions.TabIndex = 3;
 			this.txtNumberOfQuestions.Text = "50";
+			this.txtNumberOfQuestions.TextChanged += new System.EventHandler(this.Selection_Changed);
 			// 
 			// lblQuizType
 			// 
@@ -275,6 +277,11 @@ namespace obvalor
 			CreateChapterGridForSelectedQuiz();
 		}
 
+		private void Selection_Changed(object sender, System.EventArgs e)
+		{
+			this.CurrentQuiz = null;
+		}
+
 		private void btnSaveQuiz_Click(object sender, System.EventArgs e)
 		{
 			if(this.OneStepQuizIsProperlyConfigured()==false)
@@ -298,7 +305,7 @@ namespace obvalor
 				return;
 
 			// A study session or printout reuses the cached quiz so that its question draw stays
-			// stable; Save Quiz always builds a fresh one.
+			// stable while the selections do; Save Quiz always builds a fresh one.
 			if(this.CurrentQuiz==null)
 			{
 				ObvalorQuiz quiz = CreateCustomQuiz();
@@ -384,7 +391,7 @@ namespace obvalor
 					allIsWell = false;
 				}
 			}	
-			catch (FormatException ex)
+			catch (Exception ex) when (ex is FormatException || ex is OverflowException)
 			{												
 				String theMessage = "Error parsing the number of questions.";
 				System.Windows.Forms.MessageBox.Show("Please ensure that the value entered consists" 
@@ -431,10 +438,9 @@ namespace obvalor
 			{
 				if(this.lvChapters.Items[i].Checked)
 				{
-					// Maps the list row to a chapter number by position: row 0 is chapter "1".
-					// This assumes the grid rows are in chapter order, starting at 1, with no
-					// gaps.
-					int displayedChapNum = i+1;
+					// Each list row carries its chapter number, so chapters need not start at 1
+					// nor run without gaps.
+					int displayedChapNum = (int)this.lvChapters.Items[i].Tag;
 					int dbChapNum = displayedChapNum;
 					String chapNumAsString = dbChapNum.ToString();
 					// Throws if the miner's map has no entry for this chapter number.
@@ -578,6 +584,7 @@ namespace obvalor
 				
 				string[] items = {header, numQuestionsAvailable};
 				ListViewItem newLVItem = new ListViewItem(items, 0);
+				newLVItem.Tag = tme.ChapterNumber;
 				lvChapters.Items.Add(newLVItem);
 			}						
 		}

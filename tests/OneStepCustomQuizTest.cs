@@ -48,11 +48,25 @@ namespace obvalor
 			Assert.IsNotNull(id);
 			QuizzesDatabaseManager.SharedInstance().DeleteQuizDescriptorWithUniqueID(id);
 
+			// A new total makes a new draw.
+			((TextBox)F(oneStep, "txtNumberOfQuestions")).Text = "2";
 			Click(oneStep, "btnSaveStudySession");
 			Assert.AreEqual("Study Session", ((QuizSaverForm)app.ActiveMdiChild).SaveMode);
+			Assert.AreEqual(2, ObvalorQuiz.QuizFromStudySessionDescriptorXML(((QuizSaverForm)app.ActiveMdiChild).QuizDescriptorToSave).QuestionsUsed.Count);
 			app.ActiveMdiChild.Close();
 			Click(oneStep, "btnPrint");
 			Assert.AreEqual("QuizPrinterForm", app.ActiveMdiChild.GetType().Name);
+			app.ActiveMdiChild.Close();
+
+			// Without its first row, as for a bank whose chapters start at 2, the rows left still
+			// draw from their own chapters.
+			((ListView)F(oneStep, "lvChapters")).Items.RemoveAt(0);
+			((TextBox)F(oneStep, "txtNumberOfQuestions")).Text = "10";
+			Click(oneStep, "btnPrint");
+			foreach (PWQuestion question in ((QuizPrinterForm)app.ActiveMdiChild).QuizToPrint.QuestionsUsed)
+			{
+				Assert.AreNotEqual("1", question.Asachapter);
+			}
 			app.ActiveMdiChild.Close();
 			oneStep.Close();
 			maker.Close();
