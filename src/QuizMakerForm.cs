@@ -1206,6 +1206,9 @@ namespace obvalor
 		private void comboBoxTestName_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			ZapSearchHits();
+			// The chapters are the chosen test's own; the list is empty while the tests are refilled.
+			if (comboBoxTestName.SelectedItem != null)
+				populateChaptersComboBox();
 		}
 
 		private void comboBoxChapterName_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -1401,7 +1404,7 @@ namespace obvalor
 		/// <summary>
 		/// Replaces the quiz list with the questions in the descriptor, in the order of its
 		/// questionsUsed/q nodes. Every q node needs rn and db attributes, or reading them throws.
-		/// The seen-hash is not rebuilt here, and the method always returns true.
+		/// The quiz's seen-hash is rebuilt to match, and the method always returns true.
 		/// </summary>
 		public bool InitWithQuizDescriptor(string quizDescriptorXML)
 		{
@@ -1409,6 +1412,7 @@ namespace obvalor
 			quizDescriptorDocument.InnerXml = quizDescriptorXML;
 			XmlNodeList nodes = quizDescriptorDocument.DocumentElement.SelectNodes("questionsUsed/q");
 			ArrayList quizDescriptorInArrayList = new ArrayList();
+			questionsInQuizSeenHash.Clear();
 			foreach (XmlNode node in nodes)
 			{
 				string recordNumberAsString = node.Attributes["rn"].Value;
@@ -1417,6 +1421,7 @@ namespace obvalor
 				string asaqnum = QuestionDatabaseMiner.AsaqnumWithRecordNumber_ForDatabaseIdentifier(recordNumberAsString, databaseIdentifier);
 				QuestionSearchHit questionSearchHit = new QuestionSearchHit(recordNumberAsString, asaqnum, databaseIdentifier);
 				quizDescriptorInArrayList.Add(questionSearchHit);
+				questionsInQuizSeenHash[asaqnum + "_" + databaseIdentifier] = 1;
 			}
 			bool isLoadedOK = true;
 			questionsInQuiz = quizDescriptorInArrayList;

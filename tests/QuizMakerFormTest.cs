@@ -119,6 +119,11 @@ namespace obvalor
 			Assert.AreEqual(0, Count(maker, "lbQuestionsInQuiz"));
 			Click(maker, "btnAddAllToQuiz");
 			Assert.AreEqual(5, Count(maker, "lbQuestionsInQuiz"));
+			// A loaded quiz replaces these questions; adding the whole chapter then lists each once.
+			maker.InitWithQuizDescriptor("<quizDescriptor><questionsUsed><q db=\"DEMO_WX\" rn=\"1\" /><q db=\"DEMO_WX\" rn=\"2\" /></questionsUsed></quizDescriptor>");
+			Click(maker, "btnGetChapterQuestions");
+			Click(maker, "btnAddAllToQuiz");
+			Assert.AreEqual(5, Count(maker, "lbQuestionsInQuiz"));
 			Assert.IsTrue(((Button)F(maker, "btnSaveQuiz")).Enabled);
 
 			AppController app = AppController.SharedInstance();
