@@ -209,7 +209,8 @@ namespace obvalor
             // saved without this check.
             if (this.SaveMode == "Quiz")
             {
-                string tempStr = this.txtQuizUserDefinedName.Text;
+                // The name is checked as it will be stored, without ampersands.
+                string tempStr = this.txtQuizUserDefinedName.Text.Replace("&", "");
 
                 //
                 // Make sure the quiz name is not already in use
@@ -255,6 +256,7 @@ namespace obvalor
                 {
                     MessageBox.Show(AppController.SharedInstance(),
                         "Error saving quiz.");
+                    return;
                 }
 
             } // Save Quiz
@@ -289,10 +291,12 @@ namespace obvalor
                 {
                     MessageBox.Show(AppController.SharedInstance(),
                         "Error saving study session.");
+                    return;
                 }
             }  // Save Study Session
-            // Runs after either branch and even after a failed save. The button is disabled before
-            // closing so a second click cannot save twice.
+            // Runs after a successful save in either branch; a failed save returns above and keeps
+            // the window open for another try. The button is disabled before closing so a second
+            // click cannot save twice.
             this.btnSaveQuiz.Enabled = false;
             this.Close();
         }
