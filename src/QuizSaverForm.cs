@@ -223,6 +223,14 @@ namespace obvalor
                     return;
                 }
 
+                // A quiz is read back with int.Parse of its minutes, so they must be a whole number.
+                int minutesAllowed;
+                if (!int.TryParse(txtMinutesAllowed.Text, out minutesAllowed))
+                {
+                    MessageBox.Show(this, "Please enter the minutes allowed as a whole number.", "Minutes Allowed Not Valid.", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+
                 //
                 // Save the quiz
                 //
@@ -239,8 +247,7 @@ namespace obvalor
                 // The typed name replaces the descriptor's name after ampersands are removed, for
                 // example "VOR & ILS" becomes "VOR  ILS".
                 el.Attributes["userDefinedName"].Value = tempStr;
-                // Minutes are stored as the raw box text without parsing, so the attribute holds
-                // whatever was typed.
+                // Minutes are stored as the box text, which was checked above to be a whole number.
                 el.Attributes["minutesAllowed"].Value = txtMinutesAllowed.Text;
                 string quizDescriptor = doc.OuterXml;
 

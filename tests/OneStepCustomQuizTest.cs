@@ -43,6 +43,10 @@ namespace obvalor
 			Assert.AreEqual(4, ObvalorQuiz.QuizFromQuizDescriptorXML(saver.QuizDescriptorToSave).QuestionsUsed.Count);
 			string name = "one-step test " + Guid.NewGuid().ToString();
 			((TextBox)F(saver, "txtQuizUserDefinedName")).Text = name;
+			// Minutes that a stored quiz could not be read back with are refused.
+			((TextBox)F(saver, "txtMinutesAllowed")).Text = "";
+			Assert.AreEqual("Minutes Allowed Not Valid.", DialogAnswerer.Run(DialogResult.OK, delegate { Click(saver, "btnSaveQuiz"); }).Captions[0]);
+			((TextBox)F(saver, "txtMinutesAllowed")).Text = "25";
 			DialogAnswerer.Run(DialogResult.OK, delegate { Click(saver, "btnSaveQuiz"); });
 			string id = QuizMakerFormTest.UniqueIDOfDescriptorNamed(QuizzesDatabaseManager.SharedInstance(), name);
 			Assert.IsNotNull(id);
