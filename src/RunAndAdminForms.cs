@@ -187,6 +187,7 @@ namespace obvalor {
 			this.cbOpenFigsExternalViewer.Size = new System.Drawing.Size(320, 21);
 			this.cbOpenFigsExternalViewer.TabIndex = 3;
 			this.cbOpenFigsExternalViewer.Text = "Open figures in external viewer";
+			this.cbOpenFigsExternalViewer.CheckedChanged += new System.EventHandler(this.cbOpenFigsExternalViewer_CheckedChanged);
 			// 
 			// PreferencesForm
 			// 
@@ -286,6 +287,12 @@ namespace obvalor {
 		private void cbPromptBeforeClosing_CheckedChanged(object sender, System.EventArgs e) {
 			CheckBox cbShouldPrompt = (CheckBox)sender;
 			Properties.Settings.Default.ShouldPromptBeforeClosingObvalor = cbShouldPrompt.Checked;
+			Properties.Settings.Default.Save();
+		}
+
+		private void cbOpenFigsExternalViewer_CheckedChanged(object sender, System.EventArgs e) {
+			CheckBox cbOpenFigsExternalViewer = (CheckBox)sender;
+			Properties.Settings.Default.ShouldDisplayFiguresUsingExternalViewer = cbOpenFigsExternalViewer.Checked;
 			Properties.Settings.Default.Save();
 		}
 

@@ -63,16 +63,10 @@ namespace obvalor
 				box.Checked = !box.Checked;
 			}
 			((Button)Field(preferences, "btnSave")).PerformClick();
-			// The external viewer box has no handler of its own: its binding sets the setting, and
-			// the main window saves the settings on closing (AppControllerTest).
-			Assert.AreEqual(!saved[5], Settings.Default.ShouldDisplayFiguresUsingExternalViewer);
 			Settings.Default.Reload();
 			for (int i = 0; i < 7; i++)
 			{
-				if (i != 5)
-				{
-					Assert.AreEqual(!saved[i], (bool)Settings.Default[boxes[i, 1]], boxes[i, 1]);
-				}
+				Assert.AreEqual(!saved[i], (bool)Settings.Default[boxes[i, 1]], boxes[i, 1]);
 			}
 		}
 
