@@ -758,44 +758,17 @@ namespace obvalor {
 				return false;
 			}
 			
-			// Street address is required for the mailing address
-			if (txtMailStreetAddress.Text.Length == 0)
+			// The mailing address fields are required too, each checked the same way
+			TextBox[] addressFields = { txtMailStreetAddress, txtMailCity, txtMailState, txtMailZip, txtMailCountry };
+			string[] addressFieldNames = { "Street address", "City", "State", "Zip code", "Country" };
+			for (int i = 0; i < addressFields.Length; i++)
 			{
-				MessageBox.Show(this, "Please enter a street address in the appropriate text field.", "Street address is a required field.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				txtMailStreetAddress.Focus();
-				return false;
-			}
-			
-			// City is required for the mailing address
-			if (txtMailCity.Text.Length == 0)
-			{
-				MessageBox.Show(this, "Please enter a city in the appropriate text field.", "City is a required field.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				txtMailCity.Focus();
-				return false;
-			}
-			
-			// State is required for the mailing address
-			if (txtMailState.Text.Length == 0)
-			{
-				MessageBox.Show(this, "Please enter a state in the appropriate text field.", "State is a required field.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				txtMailState.Focus();
-				return false;
-			}
-			
-			// Zip code is required for the mailing address
-			if (txtMailZip.Text.Length == 0)
-			{
-				MessageBox.Show(this, "Please enter a zip code in the appropriate text field.", "Zip code is a required field.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				txtMailZip.Focus();
-				return false;
-			}
-			
-			// Country is required for the mailing address
-			if (txtMailCountry.Text.Length == 0)
-			{
-				MessageBox.Show(this, "Please enter a country in the appropriate text field.", "Country is a required field.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				txtMailCountry.Focus();
-				return false;
+				if (addressFields[i].Text.Length == 0)
+				{
+					MessageBox.Show(this, "Please enter a " + addressFieldNames[i].ToLower() + " in the appropriate text field.", addressFieldNames[i] + " is a required field.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					addressFields[i].Focus();
+					return false;
+				}
 			}
 			
 			return true;
