@@ -740,7 +740,7 @@ namespace obvalor
             int mks = 0;
             foreach(PWQuestion pwq in questionsUsed) {
                 // Only statuses 1 and 3 count as marked; other values such as 0 and 2 do not.
-                if ((pwq.MarkedStatus == 1) || (pwq.MarkedStatus == 3)) {
+                if ((pwq.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED) || (pwq.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED)) {
                     mks += 1;
                 }
             }

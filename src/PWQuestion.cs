@@ -238,8 +238,8 @@ namespace obvalor
 		}	
 
 		/// <summary>
-		/// The numeric values are the codes stored in markedStatus. Mark, Unmark and
-		/// userAnswerIsMarked compare against these numbers directly.
+		/// The numeric values are the codes stored in markedStatus. The first four have the values
+		/// of the CONSTQUESTION constants below, which Mark, Unmark and userAnswerIsMarked use.
 		/// </summary>
 		public enum ObvalorAnswerStates
 		{
@@ -353,7 +353,7 @@ namespace obvalor
 			bool userAnswerIsMarked = false;
 			// Codes 1 and 3 are the two marked states, UnansweredMarkedStatus and
 			// AnsweredMarkedStatus.
-			if( MarkedStatus == 3 || MarkedStatus == 1 )
+			if( MarkedStatus == CONSTQUESTIONMARKEDANSWERED || MarkedStatus == CONSTQUESTIONMARKED )
 			{
 				userAnswerIsMarked = true;	
 			}
@@ -368,11 +368,11 @@ namespace obvalor
 		{
 			if( userAnswer == "")
 			{
-				markedStatus = 1;
+				markedStatus = CONSTQUESTIONMARKED;
 			}
 			else
 			{
-				markedStatus = 3;
+				markedStatus = CONSTQUESTIONMARKEDANSWERED;
 			}
 		}
 		
@@ -383,11 +383,11 @@ namespace obvalor
 		{
 			if( userAnswer == "")
 			{
-				markedStatus = 0;
+				markedStatus = CONSTQUESTIONUNDONE;
 			}
 			else
 			{
-				markedStatus = 2;
+				markedStatus = CONSTQUESTIONANSWERED;
 			}
 		}
 		
