@@ -1180,7 +1180,7 @@ namespace obvalor
 		{
 			foreach (PWQuestion theQ in this.CurrentQuiz.QuestionsUsed) {
 				theQ.UserAnswer = "";
-				theQ.MarkedStatus = 0;
+				theQ.MarkedStatus = PWQuestion.CONSTQUESTIONUNDONE;
 			}
 			lbQuestions.Invalidate();
 			SelectAnswerButtonBasedOnUserAnswerForQuestion();
@@ -1204,10 +1204,10 @@ namespace obvalor
 			ArrayList custArrayList = new ArrayList();
 			// The session takes copies, so numbering them leaves the running session's questions alone.
 			foreach (PWQuestion theQ in this.CurrentQuiz.QuestionsUsed) {
-				if (theQ.MarkedStatus == 1) {
+				if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED) {
 					custArrayList.Add(new PWQuestion(theQ));
 				}
-				if (theQ.MarkedStatus == 3) {
+				if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED) {
 					custArrayList.Add(new PWQuestion(theQ));
 				}
 			}
@@ -1283,19 +1283,19 @@ namespace obvalor
 			System.Console.WriteLine("theQ.MarkedStatus=" + theQ.MarkedStatus);
 			// MarkedStatus picks the bulb: 0 gray, 1 and 3 yellow, 2 blue, 4 green, 5 red. Any
 			// other value keeps the gray bulb created just above.
-			if (theQ.MarkedStatus == 0)
+			if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONUNDONE)
 			{
 				myImage = new Bitmap(obvalor.Properties.Resources.gray_bulb);
 			}
-			else if (theQ.MarkedStatus == 1)
+			else if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED)
 			{
 				myImage = new Bitmap(obvalor.Properties.Resources.yellow_bulb);
 			}
-			else if (theQ.MarkedStatus == 2)
+			else if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONANSWERED)
 			{
 				myImage = new Bitmap(obvalor.Properties.Resources.blue_bulb);
 			}
-			else if (theQ.MarkedStatus == 3)
+			else if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED)
 			{
 				myImage = new Bitmap(obvalor.Properties.Resources.yellow_bulb);
 			}
@@ -1415,12 +1415,12 @@ namespace obvalor
 
 			theQ.UserAnswer = theAnswerChoice;
 
-			int newmarkedStatus = 2;
+			int newmarkedStatus = PWQuestion.CONSTQUESTIONANSWERED;
 
-			if (theQ.MarkedStatus == 1)
-				newmarkedStatus = 3;
-			if (theQ.MarkedStatus == 3)
-				newmarkedStatus = 3;
+			if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED)
+				newmarkedStatus = PWQuestion.CONSTQUESTIONMARKEDANSWERED;
+			if (theQ.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED)
+				newmarkedStatus = PWQuestion.CONSTQUESTIONMARKEDANSWERED;
 
 			if (theQ.userAnswerIsCorrect())
 				newmarkedStatus = 4;
