@@ -837,7 +837,7 @@ namespace obvalor
 			
 			// Mode 0 reports elapsed time; mode 1 shows "n/a". Any other mode leaves the designer
 			// placeholder text.
-			if( CurrentMode == 0 )
+			if( CurrentMode == CONSTGRADEDQUIZFORMMODENORMAL )
 			{
 				lblPerfChartTimeTaken.Text = CurrentQuiz.timeTakenAsHMS();
 			} 
