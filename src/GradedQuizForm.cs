@@ -1190,7 +1190,7 @@ namespace obvalor
 				obvalorQuiz.QuestionsUsed.Add( new PWQuestion( q ) );
 			}
 			obvalorQuiz.StartTime = System.DateTime.Now;							// its time is counted from now, as a stored quiz's is
-			obvalorQuiz.ExpireTime = obvalorQuiz.StartTime.AddMinutes((double)obvalorQuiz.MinutesAllowed);
+			obvalorQuiz.ExpireTime = obvalorQuiz.StartTime.AddMinutes(obvalorQuiz.MinutesAllowed);
 			
 			// Missed questions are renumbered relative to the new quiz, and its test map is
 			// rebuilt from them, before the new quiz form sees them; answers are then reset so the
@@ -1416,7 +1416,7 @@ namespace obvalor
 			
 			// Bar length scales linearly to at most barMaxLength pixels. Example: 70% gives 0.7 *
 			// 200 = 140 pixels; 33.3% gives 66 after truncation.
-			lengthOfBar = (int)(percentRight / 100.0 * (float)barMaxLength);
+			lengthOfBar = (int)(percentRight / 100.0 * barMaxLength);
 			
 			// A zero-length bar would vanish entirely, so a 0% chapter still gets a one-pixel red
 			// sliver with its black outline, showing the chapter was scored.

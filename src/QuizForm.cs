@@ -975,9 +975,8 @@ namespace obvalor
 		/// </summary>
 		private void SetUpCountdownTimer()
 		{
-			// Counts down from MinutesAllowed minutes and 0 seconds; the cast truncates any
-			// fractional minutes.
-			timer = new CountDownTimer( 0, (int) CurrentQuiz.MinutesAllowed, 0 );
+			// Counts down from MinutesAllowed minutes and 0 seconds.
+			timer = new CountDownTimer( 0, CurrentQuiz.MinutesAllowed, 0 );
 			timer.OnTimeExpired += new CountDownTimer.TimeExpiredHandler(this.HandleTimeExpired);
 			timer.OnOneRemaining += new CountDownTimer.OneMinuteHandler(this.HandleOneMinute);
 			timer.OnFiveRemaining += new CountDownTimer.FiveMinuteHandler(this.HandleFiveMinute);
