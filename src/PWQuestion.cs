@@ -163,7 +163,6 @@ namespace obvalor
 				tempStr = ExplanationCommonToAllAnswerStems;
 				sb.Append(tempStr);
 				sb.Append(Environment.NewLine);
-				tempStr = "";
 				tempStr = ExplanationA;
 				if( tempStr != null && tempStr.Length > 0 )
 				{

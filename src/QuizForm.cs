@@ -1096,7 +1096,6 @@ namespace obvalor
 		/// We submit after the intent is acknowledged.
 		private void btnFinish_Click(object sender, System.EventArgs e)
 		{
-			AppController tmpApp = AppController.SharedInstance ();
 			GradedQuizzesDatabaseManager tmpGradedDBMgr  = GradedQuizzesDatabaseManager.SharedInstance();
 			// Checks the graded database so the same quiz is never stored twice.
 			if (tmpGradedDBMgr.QuizHasBeenSubmittedForGrading (CurrentQuiz))
@@ -1140,7 +1139,6 @@ namespace obvalor
 
 		private void QuizForm_KeyDown (object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			Keys kEyData = e.KeyData;
 		}
 
 		/// Handle plain keystrokes outside of controls that have focus and without shift control or alt held
@@ -1499,10 +1497,8 @@ namespace obvalor
 			tmpForm.MdiParent = AppController.gMdiParent;
 			tmpForm.CurrentQuiz = CurrentQuiz;
 			tmpForm.CurrentMode = GradedQuizForm.CONSTGRADEDQUIZFORMMODENORMAL;
-			Point tmpLocation = new Point ();
 			// The graded form opens where this window sits, taking its place visually.
-			tmpLocation = this.Location;
-			tmpForm.Location = tmpLocation;
+			tmpForm.Location = this.Location;
 			tmpForm.Show ();
 			this.Close ();
 		}

@@ -1489,10 +1489,8 @@ namespace obvalor
 				CurrentQuiz = this.CurrentQuiz,
 				CurrentMode = 1
 			};
-			Point tempPoint = new Point();
-			tempPoint = this.Location;
 			// The graded window opens where this window sits, so it appears in its place.
-			myGradedQuizForm.Location = tempPoint;
+			myGradedQuizForm.Location = this.Location;
 			myGradedQuizForm.Show();
 
 			// messy, but do this to avoid events such as selectedindexchanged being run on a list
