@@ -1268,14 +1268,14 @@ namespace obvalor
 		private void lbQuestions_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
 		{
 			e.DrawBackground();
-			Font p = e.Font;
+			Font font = e.Font;
 			PWQuestion theQ = (PWQuestion)lbQuestions.Items[e.Index];
 			
 			using (Brush myBrush = new SolidBrush(e.ForeColor))
 			{
 				Rectangle theRectangle = e.Bounds;
 				theRectangle.Offset(20, 0);
-				e.Graphics.DrawString(theQ.QuestionNumberString, p, new SolidBrush(e.ForeColor), theRectangle);
+				e.Graphics.DrawString(theQ.QuestionNumberString, font, new SolidBrush(e.ForeColor), theRectangle);
 			}
 
 			Image myImage = null;
@@ -1330,13 +1330,13 @@ namespace obvalor
 			itemResetAllQuestions.Click += new
 				EventHandler(menuItemResetAllQuestions_Click);
 
-			MenuItem itemSaveMarkedAsTestSession = new MenuItem();
-			itemSaveMarkedAsTestSession.Text = "Save Marked As Study Session...";
-			itemSaveMarkedAsTestSession.Click += new
+			MenuItem itemSaveMarkedAsStudySession = new MenuItem();
+			itemSaveMarkedAsStudySession.Text = "Save Marked As Study Session...";
+			itemSaveMarkedAsStudySession.Click += new
 				EventHandler(menuItemSaveMarkedAsStudySession_Click);
 
 			popupMenu.MenuItems.Add(itemResetAllQuestions);
-			popupMenu.MenuItems.Add(itemSaveMarkedAsTestSession);
+			popupMenu.MenuItems.Add(itemSaveMarkedAsStudySession);
 
 			lbQuestions.ContextMenu = popupMenu;
 			LegendPanel.ContextMenu = popupMenu;
@@ -1848,12 +1848,12 @@ namespace obvalor
 
 		private void btnFinish_Click(object sender, System.EventArgs e)
 		{
-			ConfirmSubmitStudySessionDialog theErDialog = new ConfirmSubmitStudySessionDialog();
+			ConfirmSubmitStudySessionDialog tempDialog = new ConfirmSubmitStudySessionDialog();
 			// Submission happens only on OK. Any other result leaves the session open.
-			if (theErDialog.ShowDialog(this) == DialogResult.OK) {
+			if (tempDialog.ShowDialog(this) == DialogResult.OK) {
 				SubmitQuiz();
 			} else {
-				theErDialog.Close();
+				tempDialog.Close();
 			}
 		}
 
