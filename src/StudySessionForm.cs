@@ -131,8 +131,8 @@ namespace obvalor
 		private Panel lblLine3;
 		private Panel lblLine5;
 		private Panel LegendPanel;
-		private Label lblAnswered;
-		private Label lblMarked;
+		private Label lblAnsweredCorrect;
+		private Label lblAnsweredIncorrect;
 		private Label lblMarkedAnswered;
 		private Label lblUnanswered;
 		private ContextMenu contextMenuAnswerElimination;
@@ -150,10 +150,10 @@ namespace obvalor
 		private Label slblSMKC;
 		private Label lblSMKC;
 		private Button btnViewExplanationFigures;
-		private PictureBox pbAnswered;
+		private PictureBox pbAnsweredCorrect;
 		private PictureBox pbUnanswered;
 		private PictureBox pbMarkedAnswered;
-		private PictureBox pbMarked;
+		private PictureBox pbAnsweredIncorrect;
 		private RichTextBox rtbAnswerA;
 		private RichTextBox rtbAnswerB;
 		private RichTextBox rtbAnswerC;
@@ -313,11 +313,11 @@ namespace obvalor
 			this.lblLine5 = new System.Windows.Forms.Panel();
 			this.LegendPanel = new System.Windows.Forms.Panel();
 			this.pbMarkedAnswered = new System.Windows.Forms.PictureBox();
-			this.pbMarked = new System.Windows.Forms.PictureBox();
-			this.pbAnswered = new System.Windows.Forms.PictureBox();
+			this.pbAnsweredIncorrect = new System.Windows.Forms.PictureBox();
+			this.pbAnsweredCorrect = new System.Windows.Forms.PictureBox();
 			this.pbUnanswered = new System.Windows.Forms.PictureBox();
-			this.lblAnswered = new System.Windows.Forms.Label();
-			this.lblMarked = new System.Windows.Forms.Label();
+			this.lblAnsweredCorrect = new System.Windows.Forms.Label();
+			this.lblAnsweredIncorrect = new System.Windows.Forms.Label();
 			this.lblMarkedAnswered = new System.Windows.Forms.Label();
 			this.lblUnanswered = new System.Windows.Forms.Label();
 			this.slblCorrectChoice = new System.Windows.Forms.Label();
@@ -338,8 +338,8 @@ namespace obvalor
 			this.ButtonPanel.SuspendLayout();
 			this.LegendPanel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.pbMarkedAnswered)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.pbMarked)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.pbAnswered)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredIncorrect)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredCorrect)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbUnanswered)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -690,11 +690,11 @@ namespace obvalor
 			// LegendPanel
 			// 
 			this.LegendPanel.Controls.Add(this.pbMarkedAnswered);
-			this.LegendPanel.Controls.Add(this.pbMarked);
-			this.LegendPanel.Controls.Add(this.pbAnswered);
+			this.LegendPanel.Controls.Add(this.pbAnsweredIncorrect);
+			this.LegendPanel.Controls.Add(this.pbAnsweredCorrect);
 			this.LegendPanel.Controls.Add(this.pbUnanswered);
-			this.LegendPanel.Controls.Add(this.lblAnswered);
-			this.LegendPanel.Controls.Add(this.lblMarked);
+			this.LegendPanel.Controls.Add(this.lblAnsweredCorrect);
+			this.LegendPanel.Controls.Add(this.lblAnsweredIncorrect);
 			this.LegendPanel.Controls.Add(this.lblMarkedAnswered);
 			this.LegendPanel.Controls.Add(this.lblUnanswered);
 			this.LegendPanel.Location = new System.Drawing.Point(16, 564);
@@ -711,23 +711,23 @@ namespace obvalor
 			this.pbMarkedAnswered.TabIndex = 14;
 			this.pbMarkedAnswered.TabStop = false;
 			// 
-			// pbMarked
+			// pbAnsweredIncorrect
 			// 
-			this.pbMarked.Image = global::obvalor.Properties.Resources.red_bulb;
-			this.pbMarked.Location = new System.Drawing.Point(6, 55);
-			this.pbMarked.Name = "pbMarked";
-			this.pbMarked.Size = new System.Drawing.Size(14, 14);
-			this.pbMarked.TabIndex = 13;
-			this.pbMarked.TabStop = false;
+			this.pbAnsweredIncorrect.Image = global::obvalor.Properties.Resources.red_bulb;
+			this.pbAnsweredIncorrect.Location = new System.Drawing.Point(6, 55);
+			this.pbAnsweredIncorrect.Name = "pbAnsweredIncorrect";
+			this.pbAnsweredIncorrect.Size = new System.Drawing.Size(14, 14);
+			this.pbAnsweredIncorrect.TabIndex = 13;
+			this.pbAnsweredIncorrect.TabStop = false;
 			// 
-			// pbAnswered
+			// pbAnsweredCorrect
 			// 
-			this.pbAnswered.Image = global::obvalor.Properties.Resources.green_bulb;
-			this.pbAnswered.Location = new System.Drawing.Point(6, 29);
-			this.pbAnswered.Name = "pbAnswered";
-			this.pbAnswered.Size = new System.Drawing.Size(14, 14);
-			this.pbAnswered.TabIndex = 12;
-			this.pbAnswered.TabStop = false;
+			this.pbAnsweredCorrect.Image = global::obvalor.Properties.Resources.green_bulb;
+			this.pbAnsweredCorrect.Location = new System.Drawing.Point(6, 29);
+			this.pbAnsweredCorrect.Name = "pbAnsweredCorrect";
+			this.pbAnsweredCorrect.Size = new System.Drawing.Size(14, 14);
+			this.pbAnsweredCorrect.TabIndex = 12;
+			this.pbAnsweredCorrect.TabStop = false;
 			// 
 			// pbUnanswered
 			// 
@@ -738,23 +738,23 @@ namespace obvalor
 			this.pbUnanswered.TabIndex = 11;
 			this.pbUnanswered.TabStop = false;
 			// 
-			// lblAnswered
+			// lblAnsweredCorrect
 			// 
-			this.lblAnswered.Location = new System.Drawing.Point(32, 24);
-			this.lblAnswered.Name = "lblAnswered";
-			this.lblAnswered.Size = new System.Drawing.Size(136, 23);
-			this.lblAnswered.TabIndex = 8;
-			this.lblAnswered.Text = "Answered - Correct";
-			this.lblAnswered.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.lblAnsweredCorrect.Location = new System.Drawing.Point(32, 24);
+			this.lblAnsweredCorrect.Name = "lblAnsweredCorrect";
+			this.lblAnsweredCorrect.Size = new System.Drawing.Size(136, 23);
+			this.lblAnsweredCorrect.TabIndex = 8;
+			this.lblAnsweredCorrect.Text = "Answered - Correct";
+			this.lblAnsweredCorrect.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// lblMarked
+			// lblAnsweredIncorrect
 			// 
-			this.lblMarked.Location = new System.Drawing.Point(31, 50);
-			this.lblMarked.Name = "lblMarked";
-			this.lblMarked.Size = new System.Drawing.Size(129, 23);
-			this.lblMarked.TabIndex = 9;
-			this.lblMarked.Text = "Answered - Incorrect";
-			this.lblMarked.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.lblAnsweredIncorrect.Location = new System.Drawing.Point(31, 50);
+			this.lblAnsweredIncorrect.Name = "lblAnsweredIncorrect";
+			this.lblAnsweredIncorrect.Size = new System.Drawing.Size(129, 23);
+			this.lblAnsweredIncorrect.TabIndex = 9;
+			this.lblAnsweredIncorrect.Text = "Answered - Incorrect";
+			this.lblAnsweredIncorrect.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// lblMarkedAnswered
 			// 
@@ -975,8 +975,8 @@ namespace obvalor
 			this.ButtonPanel.ResumeLayout(false);
 			this.LegendPanel.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.pbMarkedAnswered)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.pbMarked)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.pbAnswered)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredIncorrect)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredCorrect)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbUnanswered)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
