@@ -133,7 +133,7 @@ namespace obvalor
 		private Panel LegendPanel;
 		private Label lblAnsweredCorrect;
 		private Label lblAnsweredIncorrect;
-		private Label lblMarkedAnswered;
+		private Label lblMarked;
 		private Label lblUnanswered;
 		private ContextMenu contextMenuAnswerElimination;
 		private MenuItem menuItemEliminateAnswerChoice;
@@ -152,7 +152,7 @@ namespace obvalor
 		private Button btnViewExplanationFigures;
 		private PictureBox pbAnsweredCorrect;
 		private PictureBox pbUnanswered;
-		private PictureBox pbMarkedAnswered;
+		private PictureBox pbMarked;
 		private PictureBox pbAnsweredIncorrect;
 		private RichTextBox rtbAnswerA;
 		private RichTextBox rtbAnswerB;
@@ -312,13 +312,13 @@ namespace obvalor
 			this.lblLine3 = new System.Windows.Forms.Panel();
 			this.lblLine5 = new System.Windows.Forms.Panel();
 			this.LegendPanel = new System.Windows.Forms.Panel();
-			this.pbMarkedAnswered = new System.Windows.Forms.PictureBox();
+			this.pbMarked = new System.Windows.Forms.PictureBox();
 			this.pbAnsweredIncorrect = new System.Windows.Forms.PictureBox();
 			this.pbAnsweredCorrect = new System.Windows.Forms.PictureBox();
 			this.pbUnanswered = new System.Windows.Forms.PictureBox();
 			this.lblAnsweredCorrect = new System.Windows.Forms.Label();
 			this.lblAnsweredIncorrect = new System.Windows.Forms.Label();
-			this.lblMarkedAnswered = new System.Windows.Forms.Label();
+			this.lblMarked = new System.Windows.Forms.Label();
 			this.lblUnanswered = new System.Windows.Forms.Label();
 			this.slblCorrectChoice = new System.Windows.Forms.Label();
 			this.lblCorrectChoice = new System.Windows.Forms.Label();
@@ -337,7 +337,7 @@ namespace obvalor
 			this.StatusPanel.SuspendLayout();
 			this.ButtonPanel.SuspendLayout();
 			this.LegendPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.pbMarkedAnswered)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pbMarked)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredIncorrect)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredCorrect)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbUnanswered)).BeginInit();
@@ -689,27 +689,27 @@ namespace obvalor
 			// 
 			// LegendPanel
 			// 
-			this.LegendPanel.Controls.Add(this.pbMarkedAnswered);
+			this.LegendPanel.Controls.Add(this.pbMarked);
 			this.LegendPanel.Controls.Add(this.pbAnsweredIncorrect);
 			this.LegendPanel.Controls.Add(this.pbAnsweredCorrect);
 			this.LegendPanel.Controls.Add(this.pbUnanswered);
 			this.LegendPanel.Controls.Add(this.lblAnsweredCorrect);
 			this.LegendPanel.Controls.Add(this.lblAnsweredIncorrect);
-			this.LegendPanel.Controls.Add(this.lblMarkedAnswered);
+			this.LegendPanel.Controls.Add(this.lblMarked);
 			this.LegendPanel.Controls.Add(this.lblUnanswered);
 			this.LegendPanel.Location = new System.Drawing.Point(16, 564);
 			this.LegendPanel.Name = "LegendPanel";
 			this.LegendPanel.Size = new System.Drawing.Size(176, 96);
 			this.LegendPanel.TabIndex = 21;
 			// 
-			// pbMarkedAnswered
+			// pbMarked
 			// 
-			this.pbMarkedAnswered.Image = global::obvalor.Properties.Resources.yellow_bulb;
-			this.pbMarkedAnswered.Location = new System.Drawing.Point(6, 80);
-			this.pbMarkedAnswered.Name = "pbMarkedAnswered";
-			this.pbMarkedAnswered.Size = new System.Drawing.Size(14, 14);
-			this.pbMarkedAnswered.TabIndex = 14;
-			this.pbMarkedAnswered.TabStop = false;
+			this.pbMarked.Image = global::obvalor.Properties.Resources.yellow_bulb;
+			this.pbMarked.Location = new System.Drawing.Point(6, 80);
+			this.pbMarked.Name = "pbMarked";
+			this.pbMarked.Size = new System.Drawing.Size(14, 14);
+			this.pbMarked.TabIndex = 14;
+			this.pbMarked.TabStop = false;
 			// 
 			// pbAnsweredIncorrect
 			// 
@@ -756,14 +756,14 @@ namespace obvalor
 			this.lblAnsweredIncorrect.Text = "Answered - Incorrect";
 			this.lblAnsweredIncorrect.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// lblMarkedAnswered
+			// lblMarked
 			// 
-			this.lblMarkedAnswered.Location = new System.Drawing.Point(31, 75);
-			this.lblMarkedAnswered.Name = "lblMarkedAnswered";
-			this.lblMarkedAnswered.Size = new System.Drawing.Size(137, 23);
-			this.lblMarkedAnswered.TabIndex = 10;
-			this.lblMarkedAnswered.Text = "Marked";
-			this.lblMarkedAnswered.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.lblMarked.Location = new System.Drawing.Point(31, 75);
+			this.lblMarked.Name = "lblMarked";
+			this.lblMarked.Size = new System.Drawing.Size(137, 23);
+			this.lblMarked.TabIndex = 10;
+			this.lblMarked.Text = "Marked";
+			this.lblMarked.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// lblUnanswered
 			// 
@@ -974,7 +974,7 @@ namespace obvalor
 			this.StatusPanel.ResumeLayout(false);
 			this.ButtonPanel.ResumeLayout(false);
 			this.LegendPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.pbMarkedAnswered)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pbMarked)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredIncorrect)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbAnsweredCorrect)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbUnanswered)).EndInit();
