@@ -754,8 +754,7 @@ namespace obvalor
         public void InitializeForQuizSession()
         {
             this.UniqueID = System.Guid.NewGuid().ToString();
-            ArrayList quesUsed = QuestionDatabaseMiner.QuestionsForQuizWithName(this.Name);
-            this.QuestionsUsed = quesUsed;
+            this.QuestionsUsed = QuestionDatabaseMiner.QuestionsForQuizWithName(this.Name);
             this.StartTime = DateTime.Now;
             this.ExpireTime = this.StartTime.AddMinutes(this.MinutesAllowed);
         }
@@ -764,8 +763,7 @@ namespace obvalor
         {
             this.UniqueID = System.Guid.NewGuid().ToString();
             // A null topics map is passed so the selection uses the test map alone.
-            ArrayList quesUsed = QuestionDatabaseMiner.QuestionsForQuizWithNameUsingCustomTestMap_TopicsMap(this.Name, testmap, null);
-            this.QuestionsUsed = quesUsed;
+            this.QuestionsUsed = QuestionDatabaseMiner.QuestionsForQuizWithNameUsingCustomTestMap_TopicsMap(this.Name, testmap, null);
             // TestMap here holds the caller's requested counts, not counts derived from the chosen
             // questions.
             this.TestMap = testmap;
@@ -775,8 +773,7 @@ namespace obvalor
         public void InitializeForStudySessionWithTestMap_TopicsMap(DRARONIAStringDictionary testmap, DRARONIAStringDictionary topicsmap)
         {
             this.UniqueID = System.Guid.NewGuid().ToString();
-            ArrayList quesUsed = QuestionDatabaseMiner.QuestionsForQuizWithNameUsingCustomTestMap_TopicsMap(this.Name, testmap, topicsmap);
-            this.QuestionsUsed = quesUsed;
+            this.QuestionsUsed = QuestionDatabaseMiner.QuestionsForQuizWithNameUsingCustomTestMap_TopicsMap(this.Name, testmap, topicsmap);
             this.TestMap = testmap;
             this.StartTime = DateTime.Now;
         }
@@ -895,8 +892,7 @@ namespace obvalor
 
         public void CreateTestMapFromQuestionsUsed()
         {
-            DRARONIAStringDictionary testmapsd = TestMapForCustomQuizWithQuestions(QuestionsUsed);
-            this.TestMap = testmapsd;
+            this.TestMap = TestMapForCustomQuizWithQuestions(QuestionsUsed);
         }
 
         public string TestDate()

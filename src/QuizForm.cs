@@ -1276,8 +1276,7 @@ namespace obvalor
 			tmpQuiz.QuestionsUsed = tmpList;
 			// The test map is rebuilt from the trimmed list so it matches the marked questions
 			// only.
-			DRARONIAStringDictionary tmpMap = tmpQuiz.TestMapForCustomQuizWithQuestions (tmpList);
-			tmpQuiz.TestMap = tmpMap;
+			tmpQuiz.TestMap = tmpQuiz.TestMapForCustomQuizWithQuestions (tmpList);
 			
 			// Quiz numbering is assigned prior to XML production;  we want the resulting XML to reflect
 			// the current ordering of (marked) questions in the quiz, which let us assume is not canonical

@@ -1212,8 +1212,7 @@ namespace obvalor
 				}
 			}
 			tempQ.QuestionsUsed = custArrayList;
-			DRARONIAStringDictionary custDRARONIAStringDictionary = tempQ.TestMapForCustomQuizWithQuestions(custArrayList);
-			tempQ.TestMap = custDRARONIAStringDictionary;
+			tempQ.TestMap = tempQ.TestMapForCustomQuizWithQuestions(custArrayList);
 			// Renumbers the chosen questions relative to the new, smaller quiz before its
 			// descriptor is written.
 			QuestionDatabaseMiner.AssignQuizRelativeQuestionNumbering(tempQ.QuestionsUsed);
