@@ -944,18 +944,18 @@ namespace obvalor
 		/// </summary>
 		private void HandleAnswerChoice(string theAnswerChoice)
 		{
-			PWQuestion tmQuest = (PWQuestion) (CurrentQuiz.QuestionsUsed[CurrentQuestionIndex]); 
-			tmQuest.UserAnswer = theAnswerChoice;
+			PWQuestion tmpQuest = (PWQuestion) (CurrentQuiz.QuestionsUsed[CurrentQuestionIndex]); 
+			tmpQuest.UserAnswer = theAnswerChoice;
 			int tmpMarkStat = PWQuestion.CONSTQUESTIONANSWERED;
-			if (tmQuest.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED)
+			if (tmpQuest.MarkedStatus == PWQuestion.CONSTQUESTIONMARKED)
 			{
 				tmpMarkStat = PWQuestion.CONSTQUESTIONMARKEDANSWERED;
 			}
-			else if (tmQuest.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED)
+			else if (tmpQuest.MarkedStatus == PWQuestion.CONSTQUESTIONMARKEDANSWERED)
 			{
 				tmpMarkStat = PWQuestion.CONSTQUESTIONMARKEDANSWERED;
 			}
-			tmQuest.MarkedStatus = tmpMarkStat;
+			tmpQuest.MarkedStatus = tmpMarkStat;
 			
 			// Called by hand to refresh the radio buttons and the figure button, because the index
 			// itself has not changed.
