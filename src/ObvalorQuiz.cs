@@ -336,7 +336,7 @@ namespace obvalor
 
             xd.AppendChild(rootNode);
 
-            XmlElement qualNode = xd.CreateElement("questionsUsed");
+            XmlElement questionsUsedNode = xd.CreateElement("questionsUsed");
 
             // "db" is written for reference only; the loader looks questions up by record number
             // ("rn") alone.
@@ -345,9 +345,9 @@ namespace obvalor
                 pwqNode.SetAttribute("db", pwq.SourceDatabaseFileName);
                 pwqNode.SetAttribute("rn",pwq.RecordNumber.ToString());
                 pwqNode.SetAttribute("so",pwq.ShuffleOrder);
-                qualNode.AppendChild(pwqNode);
+                questionsUsedNode.AppendChild(pwqNode);
             }
-            rootNode.AppendChild(qualNode);
+            rootNode.AppendChild(questionsUsedNode);
             return xd.OuterXml;
         }
 
@@ -457,7 +457,7 @@ namespace obvalor
 
             xd.AppendChild(rootNode);
 
-            XmlElement qualNode = xd.CreateElement("questionsUsed");
+            XmlElement questionsUsedNode = xd.CreateElement("questionsUsed");
 
             foreach(PWQuestion pwq in questionsUsed) {
                 XmlElement pwqNode = xd.CreateElement("q");
@@ -468,9 +468,9 @@ namespace obvalor
                 pwqNode.SetAttribute("mk",pwq.MarkedStatus.ToString());
                 pwqNode.SetAttribute("cc",pwq.CorrectChoice);
                 pwqNode.SetAttribute("so",pwq.ShuffleOrder);
-                qualNode.AppendChild(pwqNode);
+                questionsUsedNode.AppendChild(pwqNode);
             }
-            rootNode.AppendChild(qualNode);
+            rootNode.AppendChild(questionsUsedNode);
             return xd.OuterXml;
         }
 
@@ -586,7 +586,7 @@ namespace obvalor
 
             xd.AppendChild(rootNode);
 
-            XmlElement qualNode = xd.CreateElement("questionsUsed");
+            XmlElement questionsUsedNode = xd.CreateElement("questionsUsed");
 
             foreach(PWQuestion pwq in questionsUsed) {
                 XmlElement pwqNode = xd.CreateElement("q");
@@ -596,9 +596,9 @@ namespace obvalor
                 pwqNode.SetAttribute("mk",pwq.MarkedStatus.ToString());
                 pwqNode.SetAttribute("anno",pwq.UserAnnotation);
                 pwqNode.SetAttribute("so",pwq.ShuffleOrder);
-                qualNode.AppendChild(pwqNode);
+                questionsUsedNode.AppendChild(pwqNode);
             }
-            rootNode.AppendChild(qualNode);
+            rootNode.AppendChild(questionsUsedNode);
             return xd.OuterXml;
         }
 
@@ -872,19 +872,19 @@ namespace obvalor
             if (numchaps > 0) {
                 // There is one extra slot so that chapter numbers can index directly; slot 0 is
                 // never emitted.
-                int[] numberqualperchapter = new int[numchaps+1];
+                int[] numberOfQuestionsPerChapter = new int[numchaps+1];
                 for(int i=0;i<=numchaps;i++) {
-                    numberqualperchapter[i] = 0;
+                    numberOfQuestionsPerChapter[i] = 0;
                 }
                 foreach(PWQuestion pwq in questions) {
                     string cs = pwq.Asachapter;
                     // A non-numeric chapter throws FormatException. A chapter above TestMap.Count
                     // or below zero throws IndexOutOfRangeException.
                     int index = int.Parse(cs);
-                    numberqualperchapter[index]++;
+                    numberOfQuestionsPerChapter[index]++;
                 }
                 for (int j=1;j<=numchaps;j++) {
-                    testMapSD[j.ToString()] = numberqualperchapter[j].ToString();
+                    testMapSD[j.ToString()] = numberOfQuestionsPerChapter[j].ToString();
                 }
             }
             return testMapSD;
