@@ -30,7 +30,7 @@ namespace obvalor
 		private System.Windows.Forms.Button btnSelectAll;
 		private System.Windows.Forms.Button btnPrint;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
-		string databaseIdentifierForOneStepQuiz;
+		string databaseNameForOneStepQuiz;
 
 		private System.ComponentModel.Container components = null;
 
@@ -221,10 +221,10 @@ namespace obvalor
 			}
 		}
 
-		public string DatabaseIdentifierForOneStepQuiz
+		public string DatabaseNameForOneStepQuiz
 		{
-			set {databaseIdentifierForOneStepQuiz = value;}
-			get {return databaseIdentifierForOneStepQuiz;}
+			set {databaseNameForOneStepQuiz = value;}
+			get {return databaseNameForOneStepQuiz;}
 		}
 	
 		private void OneStepCustomQuiz_Load(object sender, System.EventArgs e)
@@ -236,12 +236,12 @@ namespace obvalor
 			this.lvChapters.FullRowSelect = true;
 			this.lvChapters.GridLines = true;
 			ObvalorInfoManager pim = ObvalorInfoManager.SharedInstance();
-			string customQuizNameToUse = pim.CustomQuizNameForDatabaseName(this.DatabaseIdentifierForOneStepQuiz);
+			string customQuizNameToUse = pim.CustomQuizNameForDatabaseName(this.DatabaseNameForOneStepQuiz);
 			this.lblQuizType.Text = customQuizNameToUse;
 		
 			// The name passed in by the caller is mapped to a database identifier before the quiz
 			// names for that database are listed.
-			string dbid = pim.DatabaseIdentifierForDatabaseName(this.DatabaseIdentifierForOneStepQuiz);
+			string dbid = pim.DatabaseIdentifierForDatabaseName(this.DatabaseNameForOneStepQuiz);
 			ArrayList quizNames = pim.QuizNamesForDatabaseIdentifier(dbid);
 			
 			foreach(string quizName in quizNames)

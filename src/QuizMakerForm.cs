@@ -1843,7 +1843,7 @@ namespace obvalor
 			
 			ObvalorQuiz currentQuiz = im.QuizWithName(customQuizName);
 			
-			new OneStepCustomQuiz(){CurrentQuiz = currentQuiz, DatabaseIdentifierForOneStepQuiz = databaseName, MdiParent = AppController.gMdiParent}.Show();
+			new OneStepCustomQuiz(){CurrentQuiz = currentQuiz, DatabaseNameForOneStepQuiz = databaseName, MdiParent = AppController.gMdiParent}.Show();
 		}
 
 		private void btnDelete_Click(object sender, System.EventArgs e)
