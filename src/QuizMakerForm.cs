@@ -1363,13 +1363,13 @@ namespace obvalor
 			
 			string quizName = comboBoxTestName.SelectedItem.ToString();
 			ArrayList quizCategories = im.CategoriesForQuizWithName(quizName);
-			String databaseName = im.PullsFromDatabaseIdentifierForQuizName(quizName);
+			String databaseIdentifier = im.PullsFromDatabaseIdentifierForQuizName(quizName);
 			// The chapter combo box index is used as an index into the test map entries, so the
 			// chapter titles and these entries must come back in the same order.
 			int chapterNum = ((TestMapEntry)im.TestMapEntriesForQuizWithName(quizName)[comboBoxChapterName.SelectedIndex]).PullsFromChapterNumber;
 			
 			bool excludeQuestionsWithFigs = cbChapterSearchExcludeQuestionsWithFigures.Checked;
-			searchHits = QuestionDatabaseMiner.SearchHitsForDatabaseIdentifier_ChapterNumber_Categories_ShouldExcludeFigs(databaseName, chapterNum, quizCategories, excludeQuestionsWithFigs);
+			searchHits = QuestionDatabaseMiner.SearchHitsForDatabaseIdentifier_ChapterNumber_Categories_ShouldExcludeFigs(databaseIdentifier, chapterNum, quizCategories, excludeQuestionsWithFigs);
 			lbQuestionsFromSearch.DataSource = new ArrayList();
 			lbQuestionsFromSearch.DataSource = searchHits;
 			lbQuestionsFromSearch.DisplayMember = "Asaqnum";
@@ -1381,7 +1381,7 @@ namespace obvalor
 			ObvalorInfoManager im = ObvalorInfoManager.SharedInstance();
 
 			string quizName = comboBoxTestName.SelectedItem.ToString();
-			String databaseName = im.PullsFromDatabaseIdentifierForQuizName(quizName);
+			String databaseIdentifier = im.PullsFromDatabaseIdentifierForQuizName(quizName);
 			
 			StringDictionary searchTermsDict = new StringDictionary();
 			searchTermsDict["asaqnum"] = tbAdvSearchAsaqnum.Text;
@@ -1393,7 +1393,7 @@ namespace obvalor
 			// The figure-exclusion flag travels as the text "True" or "False" in the same
 			// dictionary as the search fields. StringDictionary keys are not case-sensitive.
 			searchTermsDict["exclude_questions_with_figures"] = Convert.ToString(cbExcludeQuestionsWithFigures.Checked);
-			searchHits = QuestionDatabaseMiner.SearchHitsForDatabaseIdentifier_MatchingSearchTerms(databaseName, searchTermsDict);
+			searchHits = QuestionDatabaseMiner.SearchHitsForDatabaseIdentifier_MatchingSearchTerms(databaseIdentifier, searchTermsDict);
 			lbQuestionsFromSearch.DataSource = new ArrayList();
 			lbQuestionsFromSearch.DataSource = searchHits;
 			lbQuestionsFromSearch.DisplayMember = "Asaqnum";
@@ -1797,9 +1797,9 @@ namespace obvalor
 			ObvalorInfoManager im = ObvalorInfoManager.SharedInstance();
 			
 			string quizName = comboBoxTestName.SelectedItem.ToString();
-			string databaseName = im.PullsFromDatabaseIdentifierForQuizName(quizName);
+			string databaseIdentifier = im.PullsFromDatabaseIdentifierForQuizName(quizName);
 
-			searchHits = QuestionDatabaseMiner.SearchHitsWithQuestionNumbersRangingFromStartNumber_toEndNumber_forDatabaseIdentifier(startNum, endNum, databaseName);
+			searchHits = QuestionDatabaseMiner.SearchHitsWithQuestionNumbersRangingFromStartNumber_toEndNumber_forDatabaseIdentifier(startNum, endNum, databaseIdentifier);
 			lbQuestionsFromSearch.DataSource = new ArrayList();
 			lbQuestionsFromSearch.DataSource = searchHits;
 			lbQuestionsFromSearch.DisplayMember = "Asaqnum";
