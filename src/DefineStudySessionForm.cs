@@ -486,7 +486,7 @@ namespace obvalor
 			foreach (TestMapEntry thisTestMapEntry in testMapsList) 
 			{
 				string enDbId = thisTestMapEntry.DbIdentifer;
-				int enCategoryNumber = thisTestMapEntry.ChapterNumber;
+				int enChapterNumber = thisTestMapEntry.ChapterNumber;
 				string enChapterTitle = thisTestMapEntry.ChapterTitle;
 				string enExamCategory = thisTestMapEntry.Category;
 				int enNumberOfQuestions = thisTestMapEntry.NumQuestions;
@@ -494,7 +494,7 @@ namespace obvalor
 				DataGridViewRow row = new DataGridViewRow();
 				DataGridViewCell[] cells = new DataGridViewCell[3];
 				
-				DataGridViewTextBoxCell categoryCell = new DataGridViewTextBoxCell();
+				DataGridViewTextBoxCell chapterNumberCell = new DataGridViewTextBoxCell();
 				DataGridViewTextBoxCell titleCell = new DataGridViewTextBoxCell();
 				DataGridViewComboBoxCell comboBoxCell = new DataGridViewComboBoxCell();
 				DataGridViewTextBoxCell availableQuestionsCell = new DataGridViewTextBoxCell();
@@ -502,7 +502,7 @@ namespace obvalor
 
 				//Build a string dictionary of available questions for this quiz mapped by chapter number
 				StringDictionary availableQuestionsByChapter = CurrentQuiz.AvailableQuestionsPerChapter();
-				string chapterNumberString = Convert.ToString(enCategoryNumber); 
+				string chapterNumberString = Convert.ToString(enChapterNumber); 
 				// The StringDictionary indexer returns null for a missing key. Every chapter in
 				// the test map therefore needs an entry in AvailableQuestionsPerChapter, or
 				// ToString throws here.
@@ -515,7 +515,7 @@ namespace obvalor
 				//alternate test(s). Then we also check to ensure
 				//that there actually are some questions for the
 				//chapter topics.
-				ArrayList topicTitlesList = ObvalorInfoManager.SharedInstance().TopicTitlesForChapterNumber_Quiz(enCategoryNumber, CurrentQuiz);
+				ArrayList topicTitlesList = ObvalorInfoManager.SharedInstance().TopicTitlesForChapterNumber_Quiz(enChapterNumber, CurrentQuiz);
 				
 				// Chapters with zero questions get an empty combo and show 0 available, so neither
 				// they nor their topics can be requested.
@@ -531,7 +531,7 @@ namespace obvalor
 					comboBoxCell.Value = comboBoxCell.Items[0];
 				}
 				
-				categoryCell.Value = enCategoryNumber.ToString();
+				chapterNumberCell.Value = enChapterNumber.ToString();
 				titleCell.Value = enChapterTitle;
 				if (enNumberOfQuestions == 0)
 					availableQuestionsCell.Value = 0;
@@ -542,7 +542,7 @@ namespace obvalor
 				selectedQuestionsCell.Value = 0;
 				
 				//Build
-				row.Cells.Add(categoryCell);
+				row.Cells.Add(chapterNumberCell);
 				row.Cells.Add(titleCell);
 				row.Cells.Add(comboBoxCell);
 				row.Cells.Add(availableQuestionsCell);
