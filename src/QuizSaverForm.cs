@@ -238,7 +238,7 @@ namespace obvalor
                 // A null resolver stops the parser fetching any external DTD or entity that the
                 // descriptor refers to.
                 doc.XmlResolver = null;
-                doc.InnerXml = (string)this.QuizDescriptorToSave;
+                doc.InnerXml = this.QuizDescriptorToSave;
                 XmlElement el = doc.DocumentElement;
 
                 // remove any ampersands from the user defined name
@@ -274,7 +274,7 @@ namespace obvalor
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                doc.InnerXml = (string)this.QuizDescriptorToSave;
+                doc.InnerXml = this.QuizDescriptorToSave;
                 XmlElement el = doc.DocumentElement;
 
                 string tempStr = this.txtQuizUserDefinedName.Text;

@@ -402,7 +402,7 @@ namespace obvalor
             newQuiz.StartTime = System.DateTime.Now;
             // The deadline is counted from the moment the quiz is opened. For example, a start at
             // 10:00 with 30 minutes allowed gives an expiry at 10:30.
-            newQuiz.ExpireTime = newQuiz.StartTime.AddMinutes((double)newQuiz.MinutesAllowed);
+            newQuiz.ExpireTime = newQuiz.StartTime.AddMinutes(newQuiz.MinutesAllowed);
             
             QuizForm newQuizForm = new QuizForm();
             newQuizForm.MdiParent = AppController.gMdiParent;
