@@ -485,14 +485,11 @@ namespace obvalor
 			TestMapEntryList testMapsList = ObvalorInfoManager.SharedInstance().TestMapEntriesForQuizWithName(CurrentQuiz.Name);
 			foreach (TestMapEntry thisTestMapEntry in testMapsList) 
 			{
-				string enDbId = thisTestMapEntry.DbIdentifer;
 				int enChapterNumber = thisTestMapEntry.ChapterNumber;
 				string enChapterTitle = thisTestMapEntry.ChapterTitle;
-				string enExamCategory = thisTestMapEntry.Category;
 				int enNumberOfQuestions = thisTestMapEntry.NumQuestions;
 				
 				DataGridViewRow row = new DataGridViewRow();
-				DataGridViewCell[] cells = new DataGridViewCell[3];
 				
 				DataGridViewTextBoxCell chapterNumberCell = new DataGridViewTextBoxCell();
 				DataGridViewTextBoxCell titleCell = new DataGridViewTextBoxCell();

@@ -441,8 +441,7 @@ namespace obvalor
 					// Each list row carries its chapter number, so chapters need not start at 1
 					// nor run without gaps.
 					int displayedChapNum = (int)this.lvChapters.Items[i].Tag;
-					int dbChapNum = displayedChapNum;
-					String chapNumAsString = dbChapNum.ToString();
+					String chapNumAsString = displayedChapNum.ToString();
 					// Throws if the miner's map has no entry for this chapter number.
 					int availableQuestsInChapter = Int32.Parse(availablePerChapterMap[chapNumAsString]);
 

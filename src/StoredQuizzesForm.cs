@@ -342,9 +342,8 @@ namespace obvalor
             // Clear the array of all items
             storedQuizListBoxItems = new ArrayList();
 
-            foreach (string quizDescriptorEntry in QuizzesDatabaseManager.SharedInstance().QuizDescriptors())
+            foreach (string quizDescriptor in QuizzesDatabaseManager.SharedInstance().QuizDescriptors())
             {
-                string quizDescriptor = quizDescriptorEntry;
                 QuizInfoObject qio = QuizDescriptorUtilities.QuizInfoObjectFromQuizDescriptor(quizDescriptor);
                 this.storedQuizListBoxItems.Add(qio);
             }
