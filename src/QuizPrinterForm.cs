@@ -334,7 +334,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintPreviewQuiz_Click(object sender, System.EventArgs e)
         {
-             QuizPrinter q = new QuizPrinter() as QuizPrinter;
+             QuizPrinter q = new QuizPrinter();
             q.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             q.QuizTitle = this.txtQuizUserDefinedName.Text;
             // The question-number checkbox is read at click time. Only the quiz and answer sheet
@@ -357,7 +357,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintQuiz_Click(object sender, System.EventArgs e)
         {
-            QuizPrinter q = new QuizPrinter() as QuizPrinter;
+            QuizPrinter q = new QuizPrinter();
             q.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             q.QuizTitle = this.txtQuizUserDefinedName.Text;
             q.ShouldPrintFaaNum = this.cbPrintFAAQuestionNumber.Checked;
@@ -388,7 +388,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintPreviewAnswerSheet_Click(object sender, System.EventArgs e)
         {
-            AnswerSheetPrinter p = new AnswerSheetPrinter() as AnswerSheetPrinter;
+            AnswerSheetPrinter p = new AnswerSheetPrinter();
             p.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             p.QuizTitle = this.txtQuizUserDefinedName.Text;
             p.ShouldPrintFaaNum = this.cbPrintFAAQuestionNumber.Checked;
@@ -406,7 +406,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintAnswerSheet_Click(object sender, System.EventArgs e)
         {
-            AnswerSheetPrinter p = new AnswerSheetPrinter() as AnswerSheetPrinter;
+            AnswerSheetPrinter p = new AnswerSheetPrinter();
             p.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             p.QuizTitle = this.txtQuizUserDefinedName.Text;
             p.ShouldPrintFaaNum = this.cbPrintFAAQuestionNumber.Checked;
@@ -433,7 +433,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintPreviewInstructorMasterKey_Click(object sender, System.EventArgs e)
         {
-            MasterKeyPrinter p = new MasterKeyPrinter() as MasterKeyPrinter;
+            MasterKeyPrinter p = new MasterKeyPrinter();
             p.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             p.QuizTitle = this.txtQuizUserDefinedName.Text;
 
@@ -450,7 +450,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintInstructorMasterKey_Click(object sender, System.EventArgs e)
         {
-            MasterKeyPrinter p = new MasterKeyPrinter() as MasterKeyPrinter;
+            MasterKeyPrinter p = new MasterKeyPrinter();
             p.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             p.QuizTitle = this.txtQuizUserDefinedName.Text;
 
@@ -476,7 +476,7 @@ namespace obvalor
         /// </summary>
         private void btnPreviewInstructorKey_Click(object sender, System.EventArgs e)
         {
-            InstructorKeyPrinter p = new InstructorKeyPrinter() as InstructorKeyPrinter;
+            InstructorKeyPrinter p = new InstructorKeyPrinter();
             p.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             p.QuizTitle = this.txtQuizUserDefinedName.Text;
 
@@ -493,7 +493,7 @@ namespace obvalor
         /// </summary>
         private void btnPrintInstructorKey_Click(object sender, System.EventArgs e)
         {
-            InstructorKeyPrinter p = new InstructorKeyPrinter() as InstructorKeyPrinter;
+            InstructorKeyPrinter p = new InstructorKeyPrinter();
             p.QuestionsInQuiz = QuizToPrint.QuestionsUsed;
             p.QuizTitle = this.txtQuizUserDefinedName.Text;
 
