@@ -107,7 +107,6 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 			int		heightOfRectangleRow;
 			int		columnLeft;
 			int		yAxisLocation;
-			int		numColumnsToPrint;
 			int		temp;
 			PrintablePWQuestion ppwq = null;
 
@@ -118,7 +117,6 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 			spacerColumnWidth = answerLetterColumnWidth;
 			totalRectangleWidth = columnNumberWidth + faaQNumColumnWidth + answerLetterColumnWidth + spacerColumnWidth + answerLetterColumnWidth;
 			heightOfRectangleRow = (int)questionFont.GetHeight();
-			numColumnsToPrint = totalRectangleWidth;
 
 			temp = PrintUtils.DrawStringWithWidth(myLeft, myTop, QuizTitle, myWidth, titleFont, e.Graphics);
 			myTop += temp + 20;
@@ -132,7 +130,7 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 
 			yAxisLocation = myTop;
 			//print until you are out of space
-			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (numColumnsToPrint + 10);
+			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (totalRectangleWidth + 10);
 			int columnsPrintedSoFar = 0;
 			int numColumnsToCreate = numberOfColmnsInProblemToPrint - 1;
 			while (CurrentQuestionIndex < QuestionsToPrint.Count)

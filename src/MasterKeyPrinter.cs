@@ -98,7 +98,6 @@ namespace obvalor
 			int		heightOfRectangleRow;
 			int		columnLeft;
 			int		yAxisLocation;
-			int		numColumnsToPrint;
 			int		temp;
 			PrintablePWQuestion ppwq = null;
 
@@ -109,7 +108,6 @@ namespace obvalor
 			spacerColumnWidth = answerLetterColumnWidth;
 			totalRectangleWidth = columnNumberWidth + faaQNumColumnWidth + answerLetterColumnWidth + spacerColumnWidth + answerLetterColumnWidth;
 			heightOfRectangleRow = (int)questionFont.GetHeight();
-			numColumnsToPrint = totalRectangleWidth;
 
 			temp = PrintUtils.DrawStringWithWidth(myLeft, myTop, QuizTitle, myWidth, titleFont, e.Graphics);
 			myTop += temp + 20;
@@ -123,7 +121,7 @@ namespace obvalor
 
 			yAxisLocation = myTop;
 			//print until you are out of space
-			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (numColumnsToPrint + 10);
+			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (totalRectangleWidth + 10);
 			int columnsPrintedSoFar = 0;
 			int numColumnsToCreate = numberOfColmnsInProblemToPrint - 1;
 			while (CurrentQuestionIndex < QuestionsToPrint.Count)
