@@ -121,9 +121,9 @@ namespace obvalor
 
 			yAxisLocation = myTop;
 			//print until you are out of space
-			int numberOfColmnsInProblemToPrint = (myWidth + 10) / (totalRectangleWidth + 10);
+			int numberOfColumnsThatFit = (myWidth + 10) / (totalRectangleWidth + 10);
 			int columnsPrintedSoFar = 0;
-			int numColumnsToCreate = numberOfColmnsInProblemToPrint - 1;
+			int numColumnsToCreate = numberOfColumnsThatFit - 1;
 			while (CurrentQuestionIndex < QuestionsToPrint.Count)
 			{
 				ppwq = (PrintablePWQuestion)QuestionsToPrint[CurrentQuestionIndex];
