@@ -199,11 +199,11 @@ namespace obvalor
             string explanationString = "Expl- " + this.Explanation;
             int explanationHeight = HeightOfComponentString(explanationString, printAreaWidth, font, graphics);
 
-            // Despite its name this sums heights: five pieces and four spacers, for example 40 + 3
+            // The height sums five pieces and four spacers, for example 40 + 3
             // + 20 + 3 + 20 + 3 + 20 + 3 + 60 = 172.
-            int totalWidth = questionHeight + spacerHeight + answerAHeight + spacerHeight
+            int totalHeight = questionHeight + spacerHeight + answerAHeight + spacerHeight
                 + answerBHeight + spacerHeight + answerCHeight + spacerHeight + explanationHeight;
-            return totalWidth;
+            return totalHeight;
         }
 
         /// <summary>
