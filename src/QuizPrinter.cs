@@ -167,7 +167,7 @@ namespace obvalor
             // The width in points of the print area.
             int printAreaWidth = e.MarginBounds.Width;
 
-            PrintablePWQuestion pqwe = null;            
+            PrintablePWQuestion pq = null;            
 
             // Print quiz title
             int titleHeight = PrintUtils.DrawStringWithWidth(innerXOrigin, innerYOrigin, quizTitle, printAreaWidth,
@@ -193,11 +193,11 @@ namespace obvalor
             int firstQuestionOnPage = CurrentQuestionIndex;
             while (CurrentQuestionIndex < QuestionsToPrint.Count)
             {
-                pqwe = (PrintablePWQuestion)QuestionsToPrint[CurrentQuestionIndex];
+                pq = (PrintablePWQuestion)QuestionsToPrint[CurrentQuestionIndex];
                 // Only whole questions are placed; a question that does not fit moves in full to
                 // the next page. One that does not fit a page without the name line is placed alone
                 // on such a page, since no later page has more room.
-                int questionHeight = pqwe.HeightOfQuestionWithPrintAreaWidth_Font_graphicsContext(printAreaWidth, questionFont,
+                int questionHeight = pq.HeightOfQuestionWithPrintAreaWidth_Font_graphicsContext(printAreaWidth, questionFont,
                     e.Graphics);
                 // The title font height is a guess of how much space we need at the bottom of the page for page numbers and
                 // timestamps. It doesn't really matter that it's not exact since it will only matter on the page on which
@@ -205,7 +205,7 @@ namespace obvalor
                 if (allPrintElementsHeight + questionHeight <= printAreaHeight - titleFont.GetHeight()
                     || (CurrentQuestionIndex == firstQuestionOnPage && pagesPrinted > 0))
                 {
-                    pqwe.Draw(innerXOrigin, yIndex, printAreaWidth, questionFont, e.Graphics);
+                    pq.Draw(innerXOrigin, yIndex, printAreaWidth, questionFont, e.Graphics);
                     yIndex += questionHeight + spacerHeight;
                     allPrintElementsHeight += questionHeight + spacerHeight;
                     CurrentQuestionIndex++;
