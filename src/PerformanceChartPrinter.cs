@@ -149,7 +149,7 @@ public System.Drawing.Printing.PrintDocument pd = new PrintDocument();
 
                 //compute the width of the bar
                 int maxBarWidth = 200;
-                int barWidth = (int)((percentage / 100) * (float)maxBarWidth);
+                int barWidth = (int)((percentage / 100) * maxBarWidth);
                 if (barWidth == 0) barWidth = 1;
 
 

@@ -64,7 +64,7 @@ namespace obvalor
             // the height returned to the caller.
             int theHeight = HeightOfString(theString, printAreaWidth, font, graphics);
             // Create rectangle for printing.
-            RectangleF rect = new RectangleF(x, y, (float)printAreaWidth, (float)theHeight);
+            RectangleF rect = new RectangleF(x, y, printAreaWidth, theHeight);
             // Draw the string in the rectangle to be printed.
             graphics.DrawString(theString, font, Brushes.Black, rect);
             return theHeight;
