@@ -20,8 +20,7 @@ namespace obvalor
                                          Graphics graphics)
         {
             // Height is measured with wrapping at printAreaWidth and truncated to whole points.
-            SizeF stringSize = new SizeF();
-            stringSize = graphics.MeasureString(theString, font, printAreaWidth);
+            SizeF stringSize = graphics.MeasureString(theString, font, printAreaWidth);
             int theHeight = (int)stringSize.Height;
             return theHeight;
         }
@@ -40,8 +39,7 @@ namespace obvalor
         {
             // With a width limit, the returned width is at most about printAreaWidth; for a short
             // string it is the string's own width, which the footer uses for right alignment.
-            SizeF stringSize = new SizeF();
-            stringSize = graphics.MeasureString(theString, font, printAreaWidth);
+            SizeF stringSize = graphics.MeasureString(theString, font, printAreaWidth);
             int theWidth = (int)stringSize.Width;
             return theWidth;
         }

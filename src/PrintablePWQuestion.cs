@@ -64,7 +64,6 @@ namespace obvalor
 			Font font, Graphics graphics)
 		{
 			SizeF	s;
-			s = new SizeF();
 			s = graphics.MeasureString(theString, font, printAreaWidth);
 			return (int)s.Height;
 		}

@@ -137,8 +137,7 @@ namespace obvalor
         {
             // MeasureString wraps the text at the given width, so the height grows with the number
             // of wrapped lines.
-            SizeF stringSize = new SizeF();
-            stringSize = graphics.MeasureString(theString, font, printAreaWidth);
+            SizeF stringSize = graphics.MeasureString(theString, font, printAreaWidth);
             // The cast truncates, so a measured 18.9 becomes 18; the drawing rectangle can then be
             // slightly shorter than the text.
             int theHeight = (int)stringSize.Height;
