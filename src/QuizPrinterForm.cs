@@ -471,7 +471,7 @@ namespace obvalor
         }
 
         /// <summary>
-        /// The master key group uses the instructor key printer, the reverse of what the button
+        /// The master key group uses the instructor key printer, the reverse of what the printer
         /// names suggest. It also takes only questions and title.
         /// </summary>
         private void btnPreviewInstructorKey_Click(object sender, System.EventArgs e)
