@@ -166,12 +166,12 @@ namespace obvalor
 
                 // Titles are looked up here and not in the first pass, so each chapter is queried
                 // once rather than once per question.
-                ObvalorInfoManager piw = ObvalorInfoManager.SharedInstance();
+                ObvalorInfoManager infoManager = ObvalorInfoManager.SharedInstance();
                 
                 foreach (PerformanceChartItem chapSummary in chapdict.Values)
                 {
                     int chapnum = chapSummary.ChapNum;
-                    string chaptitle = piw.ChapterTitleForDbid_ChapNum(dbid, chapnum);
+                    string chaptitle = infoManager.ChapterTitleForDbid_ChapNum(dbid, chapnum);
                     chapSummary.ChapTitle = chaptitle;
                     // Items come out grouped by database id; the order of the groups and of the
                     // chapters inside them follows dictionary enumeration.
