@@ -671,9 +671,9 @@ namespace obvalor {
 		/// </summary>
 		private void AddQuizToList(string quizName, string score)
 		{    	
-			ListViewItem tempLifo = new ListViewItem(quizName);
-			tempLifo.SubItems.Add(score);
-			lvQuizzes.Items.Add(tempLifo);
+			ListViewItem item = new ListViewItem(quizName);
+			item.SubItems.Add(score);
+			lvQuizzes.Items.Add(item);
 		}
 		
 		/// <summary>
