@@ -828,7 +828,7 @@ namespace obvalor {
 		/// </summary>
 		private bool ValidateQuizTypesForEndorsementSubmission()
 		{
-			bool quizTypesAreValid = false;
+			bool ineligibleTypeSelected = false;
 			
 			// Loop through all of the unique IDs and see if the selection represents a type that's not eligible for endorsement
 			foreach (string uniqueID in UniqueIDsForSelectedQuizzes)
@@ -845,15 +845,15 @@ namespace obvalor {
 							quizName == "Inspection Authorization"
 							)
 						{
-							quizTypesAreValid = true;							
+							ineligibleTypeSelected = true;							
 						}							
 					}
 				}
 			}
 			
-			// A match on an ineligible name sets quizTypesAreValid, so failure is 0 exactly when
+			// A match on an ineligible name sets ineligibleTypeSelected, so failure is 0 exactly when
 			// an ineligible quiz was selected; that case shows the warning and returns false.
-			int failure = (quizTypesAreValid) ? 0 : 1;
+			int failure = (ineligibleTypeSelected) ? 0 : 1;
 			
 			// See if the validation succeeded
 			if (failure == 0)
