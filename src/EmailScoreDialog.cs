@@ -851,17 +851,13 @@ namespace obvalor {
 				}
 			}
 			
-			// A match on an ineligible name sets ineligibleTypeSelected, so failure is 0 exactly when
-			// an ineligible quiz was selected; that case shows the warning and returns false.
-			int failure = (ineligibleTypeSelected) ? 0 : 1;
-			
-			// See if the validation succeeded
-			if (failure == 0)
+			// A match on an ineligible name shows the warning and returns false.
+			if (ineligibleTypeSelected)
 			{
 				MessageBox.Show(this, "Endorsements are not allowed for General, Airframe, Powerplant and IA test submissions.", "Endorsement Not Allowed for this Test Type.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			
-			return (failure != 0);
+			return !ineligibleTypeSelected;
 		}					 
 	}
 }
