@@ -956,7 +956,7 @@ namespace obvalor
 
 				// Construct the caller proxy based on the IObvalorSchoolXMLRPC interface.
 				IObvalorSchoolXMLRPC emailScoreCaller = (IObvalorSchoolXMLRPC) XmlRpcProxyGen.Create(typeof(IObvalorSchoolXMLRPC));
-				((XmlRpcClientProtocol)(object)emailScoreCaller).Url = PathManager.SharedInstance().UrlForSchoolRemoteProcedureCalls;
+				((XmlRpcClientProtocol)emailScoreCaller).Url = PathManager.SharedInstance().UrlForSchoolRemoteProcedureCalls;
 				// The wait cursor is restored after the try/catch, so an exception passed to
 				// XMLRPCUtilities.HandleException still leaves the cursor reset.
 				this.Cursor = Cursors.WaitCursor;
