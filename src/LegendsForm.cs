@@ -402,12 +402,12 @@ namespace obvalor
 			// The stem decides which files are listed. Each radio button maps to one file-name
 			// prefix in GetStemNameFromSelectedRadioButtons.
 			string      stemName		= GetStemNameFromSelectedRadioButtons();
-			ArrayList   arrTestList = GetFiguresWithSpecificNameStem(stemName);
+			ArrayList   figList = GetFiguresWithSpecificNameStem(stemName);
 
 			//
 			// Build ListView from images (figures) in legend images directory
 			//
-			PopulateListViewWithArrayList(arrTestList);
+			PopulateListViewWithArrayList(figList);
 			// This must follow PopulateListViewWithArrayList. Selecting an item raises
 			// SelectedIndexChanged, which displays that legend.
 			SelectFirstItemInListView();
@@ -444,7 +444,7 @@ namespace obvalor
 			// nameStem. Extensions are dropped from the names. If no file matches, the result is
 			// an empty list.
 			string[] filelist;
-			ArrayList ArrList = new ArrayList();
+			ArrayList figureNames = new ArrayList();
 
 			// Get files from selected folder
 			filelist = System.IO.Directory.GetFiles(this.PathToLegendsDirectory, nameStem + "*");
@@ -471,14 +471,14 @@ namespace obvalor
 				s = s.Replace("legend", "Legend ");
 
 				// Add to array
-				ArrList.Add(s);
+				figureNames.Add(s);
 			}
 
 			// Sort and return the resulting ArrayList
-			ArrList.Sort(new CompareLegendNameAsNumeric());
+			figureNames.Sort(new CompareLegendNameAsNumeric());
 			// The list is ordered by CompareLegendNameAsNumeric rather than by the plain string
 			// order from GetFiles.
-			return ArrList;
+			return figureNames;
 		} /* end of method: GetFiguresWithSpecificNameStem() */
 		
 
