@@ -15,7 +15,7 @@ namespace obvalor
 		private System.Windows.Forms.TabPage UserGuideTab;
 		private System.Windows.Forms.TabPage ProductSupportTab;
 		private System.Windows.Forms.TabPage FAATestCentersTab;
-		private System.Windows.Forms.TabPage SMKCTAb;
+		private System.Windows.Forms.TabPage SMKCTab;
 		private System.Windows.Forms.TabControl HelpTabControl;
 		private System.Windows.Forms.TabPage PreparationFilesTab;
 		private System.Windows.Forms.TabPage TestInstructionsTab;
@@ -82,7 +82,7 @@ namespace obvalor
 			this.UserGuideTab = new System.Windows.Forms.TabPage();
 			this.ProductSupportTab = new System.Windows.Forms.TabPage();
 			this.FAATestCentersTab = new System.Windows.Forms.TabPage();
-			this.SMKCTAb = new System.Windows.Forms.TabPage();
+			this.SMKCTab = new System.Windows.Forms.TabPage();
 			this.TestInstructionsTab = new System.Windows.Forms.TabPage();
 			this.PreparationFilesTab = new System.Windows.Forms.TabPage();
 			this.UserGuideBrowser = new System.Windows.Forms.WebBrowser();
@@ -95,7 +95,7 @@ namespace obvalor
 			this.UserGuideTab.SuspendLayout();
 			this.ProductSupportTab.SuspendLayout();
 			this.FAATestCentersTab.SuspendLayout();
-			this.SMKCTAb.SuspendLayout();
+			this.SMKCTab.SuspendLayout();
 			this.TestInstructionsTab.SuspendLayout();
 			this.PreparationFilesTab.SuspendLayout();
 			this.SuspendLayout();
@@ -107,7 +107,7 @@ namespace obvalor
 			this.HelpTabControl.Controls.Add(this.UserGuideTab);
 			this.HelpTabControl.Controls.Add(this.ProductSupportTab);
 			this.HelpTabControl.Controls.Add(this.FAATestCentersTab);
-			this.HelpTabControl.Controls.Add(this.SMKCTAb);
+			this.HelpTabControl.Controls.Add(this.SMKCTab);
 			this.HelpTabControl.Controls.Add(this.TestInstructionsTab);
 			this.HelpTabControl.Controls.Add(this.PreparationFilesTab);
 			this.HelpTabControl.Location = new System.Drawing.Point(17, 20);
@@ -143,14 +143,14 @@ namespace obvalor
 			this.FAATestCentersTab.TabIndex = 2;
 			this.FAATestCentersTab.Text = "FAA Test Centers";
 			// 
-			// SMKCTAb
+			// SMKCTab
 			// 
-			this.SMKCTAb.Controls.Add(this.SMKCBrowser);
-			this.SMKCTAb.Location = new System.Drawing.Point(4, 22);
-			this.SMKCTAb.Name = "SMKCTAb";
-			this.SMKCTAb.Size = new System.Drawing.Size(608, 534);
-			this.SMKCTAb.TabIndex = 3;
-			this.SMKCTAb.Text = "SMKC";
+			this.SMKCTab.Controls.Add(this.SMKCBrowser);
+			this.SMKCTab.Location = new System.Drawing.Point(4, 22);
+			this.SMKCTab.Name = "SMKCTab";
+			this.SMKCTab.Size = new System.Drawing.Size(608, 534);
+			this.SMKCTab.TabIndex = 3;
+			this.SMKCTab.Text = "SMKC";
 			// 
 			// TestInstructionsTab
 			// 
@@ -239,7 +239,7 @@ namespace obvalor
 			this.UserGuideTab.ResumeLayout(false);
 			this.ProductSupportTab.ResumeLayout(false);
 			this.FAATestCentersTab.ResumeLayout(false);
-			this.SMKCTAb.ResumeLayout(false);
+			this.SMKCTab.ResumeLayout(false);
 			this.TestInstructionsTab.ResumeLayout(false);
 			this.PreparationFilesTab.ResumeLayout(false);
 			this.ResumeLayout(false);
