@@ -471,13 +471,11 @@ namespace obvalor {
 			saveFileDialog.InitialDirectory = Environment.CurrentDirectory;
 			saveFileDialog.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*" ;
 			saveFileDialog.FilterIndex = 1;
-			string saveFileName = "quiz.txt";
-			saveFileDialog.FileName = saveFileName;
+			saveFileDialog.FileName = "quiz.txt";
 			// get path to save
 			if (saveFileDialog.ShowDialog() == DialogResult.OK) {
-				string savePath = saveFileDialog.FileName;
 				// save to path as text
-				SaveQuizAsTextFile(QuizToExport, savePath);
+				SaveQuizAsTextFile(QuizToExport, saveFileDialog.FileName);
 			}
 			// chdir back to original
 			Environment.CurrentDirectory = cachedCurrentDir;
@@ -490,13 +488,11 @@ namespace obvalor {
 			saveFileDialog.InitialDirectory = Environment.CurrentDirectory;
 			saveFileDialog.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
 			saveFileDialog.FilterIndex = 1;
-			string saveFileName = "quiz_respondus.txt";
-			saveFileDialog.FileName = saveFileName;
+			saveFileDialog.FileName = "quiz_respondus.txt";
 			// get path to save
 			if (saveFileDialog.ShowDialog() == DialogResult.OK) {
-				string savePath = saveFileDialog.FileName;
 				// save to path as text
-				SaveQuizAsRespondusTextFile(QuizToExport, savePath);
+				SaveQuizAsRespondusTextFile(QuizToExport, saveFileDialog.FileName);
 			}
 			// chdir back to original
 			Environment.CurrentDirectory = cachedCurrentDir;
@@ -509,13 +505,11 @@ namespace obvalor {
 			saveFileDialog.InitialDirectory = Environment.CurrentDirectory;
 			saveFileDialog.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*" ;
 			saveFileDialog.FilterIndex = 1;
-			string saveFileName = "quiz.xml";
-			saveFileDialog.FileName = saveFileName;
+			saveFileDialog.FileName = "quiz.xml";
 			// get path to save
 			if (saveFileDialog.ShowDialog() == DialogResult.OK) {
-				string savePath = saveFileDialog.FileName;
 				// save to path as xml
-				SaveQuizAsXmlFile(QuizToExport, savePath);
+				SaveQuizAsXmlFile(QuizToExport, saveFileDialog.FileName);
 			}
 			// chdir back to original
 			Environment.CurrentDirectory = cachedCurrentDir;
