@@ -817,8 +817,7 @@ namespace obvalor
 
 			PerformanceChartPrinter printer = new PerformanceChartPrinter();
 
-			string title = qio.DisplayName;
-			printer.QuizTitle = title;
+			printer.QuizTitle = qio.DisplayName;
 			printer.Score = qio.ScoreAsPercentage;
 			printer.QuizDateString = qio.TestDate;
 			printer.TimeTakenString = qio.TimeTakenAsHMS;
@@ -862,8 +861,7 @@ namespace obvalor
 
 			PerformanceChartPrinter printer = new PerformanceChartPrinter();
 
-			string title = qio.DisplayName;
-			printer.QuizTitle = title;
+			printer.QuizTitle = qio.DisplayName;
 			printer.Score = qio.ScoreAsPercentage;
 			printer.QuizDateString = qio.TestDate;
 			printer.TimeTakenString = qio.TimeTakenAsHMS;
