@@ -192,10 +192,10 @@ namespace obvalor
                 dr.Read();
                 int numItemsInChapter = dr.GetInt16(0);
 
-                string pullsfromchapterkey = Convert.ToString(chapternum);
+                string chapterKey = Convert.ToString(chapternum);
 
                 // The count is stored as text, because StringDictionary holds only strings.
-                chapter2numdict[pullsfromchapterkey] = numItemsInChapter.ToString();
+                chapter2numdict[chapterKey] = numItemsInChapter.ToString();
             }
 
             dbCnxn.Close();
@@ -363,8 +363,8 @@ namespace obvalor
 
             string theQuestionDatabasePath = PathManager.SharedInstance().PathToQuestionsDatabase;
             string theQuestionsTableName = ObvalorDatabaseManager.QuestionsTableName();
-            string commandString = string.Format("Data Source={0};Version=3;", theQuestionDatabasePath);
-            SQLiteConnection dbCnxn = new SQLiteConnection(commandString);
+            string connectionString = string.Format("Data Source={0};Version=3;", theQuestionDatabasePath);
+            SQLiteConnection dbCnxn = new SQLiteConnection(connectionString);
             dbCnxn.Open();
 
             // The search condition string is either empty or starts with " AND ", so it can be
@@ -400,8 +400,8 @@ namespace obvalor
 
             string theQuestionDatabasePath = PathManager.SharedInstance().PathToQuestionsDatabase;
             string theQuestionsTableName = ObvalorDatabaseManager.QuestionsTableName();
-            string commandString = string.Format("Data Source={0};Version=3;", theQuestionDatabasePath);
-            SQLiteConnection dbCnxn = new SQLiteConnection(commandString);
+            string connectionString = string.Format("Data Source={0};Version=3;", theQuestionDatabasePath);
+            SQLiteConnection dbCnxn = new SQLiteConnection(connectionString);
             dbCnxn.Open();
 
             string categoryComponentStatement = CategoryComponentOfSearchStringWithCategories(categories);
@@ -434,17 +434,17 @@ namespace obvalor
 
             string theQuestionDatabasePath = PathManager.SharedInstance().PathToQuestionsDatabase;
             string theQuestionsTableName = ObvalorDatabaseManager.QuestionsTableName();
-            string commandString = string.Format("Data Source={0};Version=3;", theQuestionDatabasePath);
-            SQLiteConnection dbCnxn = new SQLiteConnection(commandString);
+            string connectionString = string.Format("Data Source={0};Version=3;", theQuestionDatabasePath);
+            SQLiteConnection dbCnxn = new SQLiteConnection(connectionString);
             dbCnxn.Open();
 
-            SQLiteCommand sqlstatement = SQLiteCommandWithSQLString_databaseConnection(
+            SQLiteCommand dbCommand = SQLiteCommandWithSQLString_databaseConnection(
                 string.Format(
                     "SELECT asaqnum, id FROM {0} WHERE db_identifier='{1}' AND deprecated=0",
                     theQuestionsTableName,
                     db_identifier), dbCnxn);
 
-            SQLiteDataReader dr = sqlstatement.ExecuteReader();
+            SQLiteDataReader dr = dbCommand.ExecuteReader();
 
             while (dr.Read())
             {
@@ -508,7 +508,7 @@ namespace obvalor
 
                 int numQuestionsNeededForThisChapter = testMapEntry.NumQuestions;
 
-                SQLiteCommand sqlstatement = SQLiteCommandWithSQLString_databaseConnection(
+                SQLiteCommand dbCommand = SQLiteCommandWithSQLString_databaseConnection(
                     string.Format(
                         "SELECT id FROM {0} WHERE asachapter='{1}' AND db_identifier='{2}' AND {3} AND deprecated=0 order by RANDOM() limit {4}",
                         theQuestionsTableName,
@@ -517,7 +517,7 @@ namespace obvalor
                         categoryComponentStatement,
                         numQuestionsNeededForThisChapter), theDBCnxn);
 
-                SQLiteDataReader dr = sqlstatement.ExecuteReader();
+                SQLiteDataReader dr = dbCommand.ExecuteReader();
 
                 while (dr.Read())
                 {
