@@ -216,9 +216,9 @@ namespace obvalor
 			SQLiteDataReader reader = command.ExecuteReader();
 			while(reader.Read())
 			{
-				string quizDBName = Convert.ToString(reader.GetValue((int)ObvalorInfoManager.QuizInfoTableColumns.chapternumber));
+				string chapterNumber = Convert.ToString(reader.GetValue((int)ObvalorInfoManager.QuizInfoTableColumns.chapternumber));
 				string numberOfQuestions = Convert.ToString(reader.GetValue((int)ObvalorInfoManager.QuizInfoTableColumns.numquestions));
-				testmap[quizDBName] = numberOfQuestions;
+				testmap[chapterNumber] = numberOfQuestions;
 			}
 			conn.Close();
 			return testmap;
@@ -295,9 +295,9 @@ namespace obvalor
 			SQLiteDataReader reader = command.ExecuteReader();
 			while(reader.Read())
 			{
-				string quizDBName = Convert.ToString(reader.GetValue((int)ObvalorInfoManager.QuizInfoTableColumns.chapternumber));
+				string chapterNumber = Convert.ToString(reader.GetValue((int)ObvalorInfoManager.QuizInfoTableColumns.chapternumber));
 				string subjectName = reader.GetString((int)ObvalorInfoManager.QuizInfoTableColumns.chaptertitle);
-				subjectsMap[quizDBName] = subjectName;
+				subjectsMap[chapterNumber] = subjectName;
 			}
 			conn.Close();
 			return subjectsMap;
