@@ -190,7 +190,7 @@ namespace obvalor
         {
             bool doesExist = false;
 
-            int numberOfQuizzesWithName = 0;
+            int numberOfQuizzesWithUniqueId = 0;
             SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", PathManager.SharedInstance().PathToPersistenceDatabase));
             conn.Open();
             SQLiteCommand command = conn.CreateCommand();
@@ -204,10 +204,10 @@ namespace obvalor
             SQLiteDataReader reader = command.ExecuteReader();
             while (reader.Read())
             {
-                numberOfQuizzesWithName = reader.GetInt16(0);
+                numberOfQuizzesWithUniqueId = reader.GetInt16(0);
             }
 
-            if (numberOfQuizzesWithName > 0)
+            if (numberOfQuizzesWithUniqueId > 0)
             {
                 doesExist = true;
             }
