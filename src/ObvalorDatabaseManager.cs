@@ -9,8 +9,7 @@ namespace obvalor
 		/// </summary>
 		public static string QuestionsTableName()
 		{
-			string questions = "questions";
-			return questions;
+			return "questions";
 		}
 		
 		public ObvalorDatabaseManager()
