@@ -387,14 +387,10 @@ namespace obvalor
 			ObvalorQuiz quiz = new ObvalorQuiz();
 			quiz.Name = quizName;
 			quiz.UserDefinedName = "";
-			DRARONIAStringDictionary tests = TestMapForQuizWithName(quizName);
-			quiz.TestMap = tests;
-			DRARONIAStringDictionary subjects = SubjectsMapForQuizWithName(quizName);
-			quiz.SubjectsMap = subjects;
-			ArrayList cats = CategoriesForQuizWithName(quizName);
-			quiz.QuestionCategories = cats;
-			int minutes = MinutesAllowedForQuizWithName(quizName);
-			quiz.MinutesAllowed = minutes;
+			quiz.TestMap = TestMapForQuizWithName(quizName);
+			quiz.SubjectsMap = SubjectsMapForQuizWithName(quizName);
+			quiz.QuestionCategories = CategoriesForQuizWithName(quizName);
+			quiz.MinutesAllowed = MinutesAllowedForQuizWithName(quizName);
 			return quiz;
 		}
 		
@@ -478,7 +474,6 @@ namespace obvalor
 			// Reads from the questions database, not the catalog.
 			string dbPath = PathManager.SharedInstance().PathToQuestionsDatabase;
 			
-			string dbName = ObvalorDatabaseManager.QuestionsTableName();
 			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", dbPath));
 			conn.Open();
 			string commandText = string.Format("SELECT * FROM info");
