@@ -407,8 +407,7 @@ namespace obvalor {
 				cmd.Parameters.Add(creatorLoginParam);
 
 				SQLiteParameter isActiveCol = new SQLiteParameter("@isActive", DbType.String);
-				int isActive_constant = 1;
-				isActiveCol.Value = isActive_constant;
+				isActiveCol.Value = 1;
 				cmd.Parameters.Add(isActiveCol);
 
 				// execute the query
