@@ -94,9 +94,9 @@ namespace obvalor
         {
             int quizqnum = 1;
 
-            foreach (object question in questions)
+            foreach (PWQuestion question in questions)
             {
-                ((PWQuestion)question).Quizqnum = quizqnum;
+                question.Quizqnum = quizqnum;
                 quizqnum++;
             }
         }
@@ -474,10 +474,9 @@ namespace obvalor
         public static ArrayList SearchHitsFromDatabasesMatchingSearchTerms(ArrayList databaseIdentifiers, StringDictionary queryTerms)
         {
             ArrayList searchHitsArrayList = new ArrayList();
-            foreach (object databaseIdentifier in databaseIdentifiers)
+            foreach (string databaseIdentifier in databaseIdentifiers)
             {
-                string thisDatabaseName = (string)databaseIdentifier;
-                ArrayList searchHitsFromCurrentDatabase = SearchHitsForDatabaseIdentifier_MatchingSearchTerms(thisDatabaseName, queryTerms);
+                ArrayList searchHitsFromCurrentDatabase = SearchHitsForDatabaseIdentifier_MatchingSearchTerms(databaseIdentifier, queryTerms);
                 searchHitsArrayList.AddRange(searchHitsFromCurrentDatabase);
             }
             return searchHitsArrayList;
@@ -804,9 +803,9 @@ namespace obvalor
 
             Hashtable databaseNamesHashtable = new Hashtable();
 
-            foreach (object questionNode in questionsNodes)
+            foreach (XmlNode questionNode in questionsNodes)
             {
-                string this_databaseName = ((XmlNode)questionNode).Attributes["db"].Value;
+                string this_databaseName = questionNode.Attributes["db"].Value;
                 databaseNamesHashtable[this_databaseName] = 1;
             }
 
