@@ -898,7 +898,6 @@ namespace obvalor
             quizInfoObject.ScoreAsPercentage = scoreAsPercentage;
             quizInfoObject.TestDate = testDate;
             quizInfoObject.QuestionDatabaseFileNamesString = DatabaseNamesStringFromQuizDescriptor(quizDescriptorXML);
-            quizInfoObject.QuestionDatabaseFileNamesString = DatabaseNamesStringFromQuizDescriptor(quizDescriptorXML);
             quizInfoObject.TimeTakenAsHMS = timeTakenAsHMS;
             quizInfoObject.IsCustomQuiz = isCustomQuiz;
             quizInfoObject.StudentLogin = studentLogin;
