@@ -476,7 +476,7 @@ namespace obvalor
 			
 			SQLiteConnection conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", dbPath));
 			conn.Open();
-			string commandText = string.Format("SELECT * FROM info");
+			string commandText = "SELECT * FROM info";
 			SQLiteCommand command = conn.CreateCommand();
 			command.CommandText = commandText;
 			SQLiteDataReader reader = command.ExecuteReader();
