@@ -406,9 +406,9 @@ namespace obvalor {
 				creatorLoginParam.Value = creatorLogin;
 				cmd.Parameters.Add(creatorLoginParam);
 
-				SQLiteParameter isActiveCol = new SQLiteParameter("@isActive", DbType.String);
-				isActiveCol.Value = 1;
-				cmd.Parameters.Add(isActiveCol);
+				SQLiteParameter isActiveParam = new SQLiteParameter("@isActive", DbType.String);
+				isActiveParam.Value = 1;
+				cmd.Parameters.Add(isActiveParam);
 
 				// execute the query
 				cmd.ExecuteNonQuery();
