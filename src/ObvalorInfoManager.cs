@@ -440,7 +440,7 @@ namespace obvalor
 			{
 				TestMapEntry t = new TestMapEntry();
 				
-				string quizDBName = reader.GetString((int)ObvalorInfoManager.QuizInfoTableColumns.dbnamestem);
+				string dbIdentifier = reader.GetString((int)ObvalorInfoManager.QuizInfoTableColumns.dbnamestem);
 				
 				string pullsFromDbIdentifier = reader.GetString((int)ObvalorInfoManager.QuizInfoTableColumns.pulls_from_db);
 
@@ -454,7 +454,7 @@ namespace obvalor
 				
 				int pullsFromChapterNumber = reader.GetInt32((int)ObvalorInfoManager.QuizInfoTableColumns.pulls_from_chapternumber);
 				
-				t.DbIdentifer = quizDBName;
+				t.DbIdentifer = dbIdentifier;
 				t.PullsFromDbIdentifer = pullsFromDbIdentifier;
 				t.Category = quizCategory;
 				t.ChapterTitle = chapterTitle;
