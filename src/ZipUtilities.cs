@@ -85,9 +85,9 @@ namespace obvalor
 			using GZipInputStream s = new GZipInputStream(File.OpenRead(pathToGZipFile));
 
 			Regex r = new Regex(@"\.gz$");
-			string pathToCreatedGZipFile = r.Replace(pathToGZipFile, ""); // strip off ".gz"
+			string pathToUnzippedFile = r.Replace(pathToGZipFile, ""); // strip off ".gz"
 
-			using FileStream streamToWrite = File.Create(pathToCreatedGZipFile);
+			using FileStream streamToWrite = File.Create(pathToUnzippedFile);
 			
 			int size = 2048;
 			byte[] data = new byte[2048];
@@ -118,9 +118,9 @@ namespace obvalor
 			s.GetNextEntry();
 
 			Regex r = new Regex(@"\.zip$");
-			string pathToCreatedZipFile = r.Replace(pathToZipFile, ""); // strip off ".zip"
+			string pathToUnzippedFile = r.Replace(pathToZipFile, ""); // strip off ".zip"
 
-			using FileStream streamToWrite = File.Create(pathToCreatedZipFile);
+			using FileStream streamToWrite = File.Create(pathToUnzippedFile);
 			
 			int size = 2048;
 			byte[] data = new byte[2048];
