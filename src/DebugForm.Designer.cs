@@ -18,7 +18,7 @@ namespace obvalor
 			this.richTextBox1 = new System.Windows.Forms.RichTextBox();
 			this.btnDumpGradedQuizzes = new System.Windows.Forms.Button();
 			this.btnDumpStoredQuizzes = new System.Windows.Forms.Button();
-			this.btnDumpGraded = new System.Windows.Forms.Button();
+			this.btnDeleteGraded = new System.Windows.Forms.Button();
 			this.btnDeleteAllQuizzes = new System.Windows.Forms.Button();
 			this.btnDeleteTestTrackers = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -55,16 +55,16 @@ namespace obvalor
 			this.btnDumpStoredQuizzes.UseVisualStyleBackColor = true;
 			this.btnDumpStoredQuizzes.Click += new System.EventHandler(this.btnDumpStoredQuizzes_Click);
 			// 
-			// btnDumpGraded
+			// btnDeleteGraded
 			// 
-			this.btnDumpGraded.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.btnDumpGraded.Location = new System.Drawing.Point(12, 620);
-			this.btnDumpGraded.Name = "btnDumpGraded";
-			this.btnDumpGraded.Size = new System.Drawing.Size(110, 23);
-			this.btnDumpGraded.TabIndex = 3;
-			this.btnDumpGraded.Text = "Delete Graded";
-			this.btnDumpGraded.UseVisualStyleBackColor = true;
-			this.btnDumpGraded.Click += new System.EventHandler(this.btnDumpGraded_Click);
+			this.btnDeleteGraded.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.btnDeleteGraded.Location = new System.Drawing.Point(12, 620);
+			this.btnDeleteGraded.Name = "btnDeleteGraded";
+			this.btnDeleteGraded.Size = new System.Drawing.Size(110, 23);
+			this.btnDeleteGraded.TabIndex = 3;
+			this.btnDeleteGraded.Text = "Delete Graded";
+			this.btnDeleteGraded.UseVisualStyleBackColor = true;
+			this.btnDeleteGraded.Click += new System.EventHandler(this.btnDeleteGraded_Click);
 			// 
 			// btnDeleteAllQuizzes
 			// 
@@ -95,7 +95,7 @@ namespace obvalor
 			this.ClientSize = new System.Drawing.Size(668, 655);
 			this.Controls.Add(this.btnDeleteTestTrackers);
 			this.Controls.Add(this.btnDeleteAllQuizzes);
-			this.Controls.Add(this.btnDumpGraded);
+			this.Controls.Add(this.btnDeleteGraded);
 			this.Controls.Add(this.btnDumpStoredQuizzes);
 			this.Controls.Add(this.btnDumpGradedQuizzes);
 			this.Controls.Add(this.richTextBox1);
@@ -109,7 +109,7 @@ namespace obvalor
 		private System.Windows.Forms.RichTextBox richTextBox1;
 		private System.Windows.Forms.Button btnDumpGradedQuizzes;
 		private System.Windows.Forms.Button btnDumpStoredQuizzes;
-		private System.Windows.Forms.Button btnDumpGraded;
+		private System.Windows.Forms.Button btnDeleteGraded;
 		private System.Windows.Forms.Button btnDeleteAllQuizzes;
 		private System.Windows.Forms.Button btnDeleteTestTrackers;
 	}

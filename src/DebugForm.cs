@@ -49,10 +49,8 @@ namespace obvalor
 			this.richTextBox1.Text = s;
 		}
 
-		private void btnDumpGraded_Click(object sender, EventArgs e)
+		private void btnDeleteGraded_Click(object sender, EventArgs e)
 		{
-		    // Despite the handler name, this deletes graded quiz records; the designer labels the
-		    // button "Delete Graded".
 		    QuizzesDatabaseManager.SharedInstance().DeleteAllGradedQuizDescriptors();
 		}
 

@@ -58,7 +58,7 @@ namespace obvalor
 				Click(debug, "btnDumpStoredQuizzes");
 				StringAssert.Contains("uniqueID=\"" + quiz.UniqueID + "\"", text.Text);
 
-				Click(debug, "btnDumpGraded");
+				Click(debug, "btnDeleteGraded");
 				Assert.AreEqual(0, (long)Sql("select (select count(*) from gradedquizzes) + (select count(*) from gradedstudysessions)"));
 				Assert.AreNotEqual(0, (long)Sql("select count(*) from quizzes"));
 				Click(debug, "btnDeleteTestTrackers");
