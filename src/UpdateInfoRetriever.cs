@@ -20,7 +20,7 @@ namespace obvalor
             // A new proxy is made for each call, so any change to the shared URL takes effect on
             // the next request.
             IUpdateInfoRetrieverXMLRPC iUpdateInfoRetrieverXMLRPC = (IUpdateInfoRetrieverXMLRPC)XmlRpcProxyGen.Create(typeof(IUpdateInfoRetrieverXMLRPC));
-            ((XmlRpcClientProtocol)(object)iUpdateInfoRetrieverXMLRPC).Url = PathManager.SharedInstance().UrlForRemoteProcedureCalls;
+            ((XmlRpcClientProtocol)iUpdateInfoRetrieverXMLRPC).Url = PathManager.SharedInstance().UrlForRemoteProcedureCalls;
 
             try
             {
@@ -52,7 +52,7 @@ namespace obvalor
             Dictionary<string, string> productCodeNameDictionary = new Dictionary<string, string>();
 
             IUpdateInfoRetrieverXMLRPC iUpdateInfoRetrieverXMLRPC = (IUpdateInfoRetrieverXMLRPC)XmlRpcProxyGen.Create(typeof(IUpdateInfoRetrieverXMLRPC));
-            ((XmlRpcClientProtocol)(object)iUpdateInfoRetrieverXMLRPC).Url = PathManager.SharedInstance().UrlForRemoteProcedureCalls;
+            ((XmlRpcClientProtocol)iUpdateInfoRetrieverXMLRPC).Url = PathManager.SharedInstance().UrlForRemoteProcedureCalls;
 
 
 
