@@ -27,8 +27,7 @@ namespace obvalor
             }
             catch (XmlRpcFaultException xmlRPCException)
             {
-                string messageBoxCaptionStringForXmlRPCException = "Error";
-                MessageBox.Show(xmlRPCException.FaultString, messageBoxCaptionStringForXmlRPCException, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(xmlRPCException.FaultString, messageBoxCaptionStringForExceptionAlert, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (WebException webException)
             {
