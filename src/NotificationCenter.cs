@@ -107,15 +107,15 @@ namespace obvalor
             if (OnQuizWindowOpened_uniqueID != null) OnQuizWindowOpened_uniqueID(sender, uniqueID);
         }
 
-        public delegate void QuizWindowClosed_uniqueIDHandler(object sender, string message);
+        public delegate void QuizWindowClosed_uniqueIDHandler(object sender, string uniqueID);
         public event QuizWindowClosed_uniqueIDHandler OnQuizWindowClosed_uniqueID;
         /// <summary>
-        /// The second argument is named message here, but it arrives in the same position as
-        /// uniqueID in the matching opened notification.
+        /// The uniqueID identifies the quiz window being closed, as in the matching opened
+        /// notification.
         /// </summary>
-        public void QuizWindowClosed_uniqueID(object sender, string message)
+        public void QuizWindowClosed_uniqueID(object sender, string uniqueID)
         {
-            if (OnQuizWindowClosed_uniqueID != null) OnQuizWindowClosed_uniqueID(sender, message);
+            if (OnQuizWindowClosed_uniqueID != null) OnQuizWindowClosed_uniqueID(sender, uniqueID);
         }
     }
 }
