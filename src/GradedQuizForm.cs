@@ -54,11 +54,11 @@ namespace obvalor
 		}
 		
 		
-		private ArrayList chapterInfoDicts;
-		public ArrayList ChapterInfoDicts 
+		private ArrayList performanceChartItems;
+		public ArrayList PerformanceChartItems 
 		{
-			get { return chapterInfoDicts; }
-			set { chapterInfoDicts = value; }
+			get { return performanceChartItems; }
+			set { performanceChartItems = value; }
 		}
 		
 		
@@ -852,9 +852,9 @@ namespace obvalor
 			
 			// The chart items come from the graded quiz descriptor, not from the in-memory
 			// question lists.
-			ChapterInfoDicts = PerformanceHistoryUtilities.PerformanceChartItemsForQuizDescriptor( CurrentQuiz.GradedQuizDescriptorXML() );
+			PerformanceChartItems = PerformanceHistoryUtilities.PerformanceChartItemsForQuizDescriptor( CurrentQuiz.GradedQuizDescriptorXML() );
 			
-			lbPerformanceChart.DataSource =  ChapterInfoDicts;
+			lbPerformanceChart.DataSource =  PerformanceChartItems;
 			lbPerformanceChart.DisplayMember = "ChapTitle";
 			
 			widthOfWidestChapterTitle = WidthOfLongestChapterTitleString();
@@ -1342,7 +1342,7 @@ namespace obvalor
 			Graphics g = this.CreateGraphics();
 			
 			// iterate through all the dictionaries looking for chapter to be the longest
-			foreach( PerformanceChartItem pci in this.ChapterInfoDicts ) 
+			foreach( PerformanceChartItem pci in this.PerformanceChartItems ) 
 			{
 				SizeF sizeF = g.MeasureString( pci.ChapTitle, lbPerformanceChart.Font );
 

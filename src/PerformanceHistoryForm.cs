@@ -49,7 +49,7 @@ namespace obvalor
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 		private int widthOfWidestChapterTitle;
-		private System.Collections.ArrayList chapterInfoDicts;
+		private System.Collections.ArrayList performanceChartItems;
 
 		public PerformanceHistoryForm()
 		{
@@ -535,12 +535,12 @@ namespace obvalor
 					GradedQuizzesDatabaseManager gqdm = GradedQuizzesDatabaseManager.SharedInstance();
 					string gradedQuizDescriptor = gqdm.QuizDescriptorWithUniqueID(qio.UniqueID);
 
-					ChapterInfoDicts = PerformanceHistoryUtilities.PerformanceChartItemsForQuizDescriptor(gradedQuizDescriptor);
+					PerformanceChartItems = PerformanceHistoryUtilities.PerformanceChartItemsForQuizDescriptor(gradedQuizDescriptor);
 
 					// The widest title must be measured before the new DataSource triggers a
 					// redraw, because DrawItem uses that width for the bar offset.
 					widthOfWidestChapterTitle = WidthOfLongestChapterTitleString();
-					this.lbPerformance.DataSource = ChapterInfoDicts;
+					this.lbPerformance.DataSource = PerformanceChartItems;
 					this.lbPerformance.Refresh();
 
 				}
@@ -553,15 +553,15 @@ namespace obvalor
 			this.btnReviewGradedTest_Click(null, null);
 		}
 
-		public System.Collections.ArrayList ChapterInfoDicts
+		public System.Collections.ArrayList PerformanceChartItems
 		{
 			set  
 			{
-				chapterInfoDicts = value;
+				performanceChartItems = value;
 			}
 			get  
 			{
-				return chapterInfoDicts;
+				return performanceChartItems;
 			}
 		}
 
@@ -575,7 +575,7 @@ namespace obvalor
 			Graphics graphics = this.CreateGraphics();
 
 			// Find the longest chapter title
-			foreach (PerformanceChartItem pci in this.ChapterInfoDicts)
+			foreach (PerformanceChartItem pci in this.PerformanceChartItems)
 			{
 				SizeF sizeF = graphics.MeasureString(pci.ChapTitle, this.lbPerformance.Font);
 				int width = (int) sizeF.Width;
@@ -694,7 +694,7 @@ namespace obvalor
 
 		private void btnTest_Click(object sender, System.EventArgs e)
 		{
-			foreach(PerformanceChartItem pci in this.ChapterInfoDicts)
+			foreach(PerformanceChartItem pci in this.PerformanceChartItems)
 			{
 				Console.WriteLine(pci.ChapTitle);
 			}
@@ -797,7 +797,7 @@ namespace obvalor
 		}
 
 		/// <summary>
-		/// Prints the chart from ChapterInfoDicts, which holds whatever the list selection last
+		/// Prints the chart from PerformanceChartItems, which holds whatever the list selection last
 		/// loaded. This works only while that data matches the selected quiz.
 		/// </summary>
 		private void btnPrintPerformanceChart_Click(object sender, System.EventArgs e)
@@ -824,7 +824,7 @@ namespace obvalor
 			printer.DatabaseName = qio.QuestionDatabaseFileNamesString;
 			// The chart data is shared by reference with the printer, not rebuilt from the stored
 			// descriptor.
-			printer.PerformanceChartItems = this.ChapterInfoDicts;
+			printer.PerformanceChartItems = this.PerformanceChartItems;
             printer.StudentName = this.txtStudentName.Text;
 			
 			PrintDialog printDialog = new PrintDialog();
@@ -866,7 +866,7 @@ namespace obvalor
 			printer.QuizDateString = qio.TestDate;
 			printer.TimeTakenString = qio.TimeTakenAsHMS;
 			printer.DatabaseName = qio.QuestionDatabaseFileNamesString;
-			printer.PerformanceChartItems = this.ChapterInfoDicts;
+			printer.PerformanceChartItems = this.PerformanceChartItems;
             printer.StudentName = this.txtStudentName.Text;
 
 			PrintPreviewDialog previewDialog = new PrintPreviewDialog();
@@ -944,10 +944,10 @@ namespace obvalor
                     quizDescriptor["scoreAsPercentage"] = quizInfo.ScoreAsPercentage;
                     quizDescriptor["isCustomQuiz"] = quizInfo.IsCustomQuiz;
                     // The per-chapter scores are rebuilt from the stored descriptor rather than
-                    // taken from ChapterInfoDicts, because ChapterInfoDicts holds only the
+                    // taken from PerformanceChartItems, because PerformanceChartItems holds only the
                     // currently displayed quiz.
-                    System.Array performanceChartItems = ArrayOfScoreDescriptorDictionariesForQuizWithUniqueId(quizInfo.UniqueID).ToArray();
-                    quizDescriptor["scoreDescriptorDictionaries"] = performanceChartItems;
+                    System.Array scoreDescriptorDictionaries = ArrayOfScoreDescriptorDictionariesForQuizWithUniqueId(quizInfo.UniqueID).ToArray();
+                    quizDescriptor["scoreDescriptorDictionaries"] = scoreDescriptorDictionaries;
 
                     quizDescriptorsArray.Add(quizDescriptor);
                 }

@@ -415,13 +415,13 @@ namespace obvalor
 
 				// Build the performance chart.
 				string	xmlString = GradedStudySessionsDatabaseManager.SharedInstance().QuizDescriptorWithUniqueID(qio.UniqueID);
-				// ChapterInfoDicts must be assigned before the width is measured, because
+				// PerformanceChartItems must be assigned before the width is measured, because
 				// WidthOfLongestChapterTitleString enumerates it.
-				ChapterInfoDicts = PerformanceHistoryUtilities.PerformanceChartItemsForQuizDescriptor(xmlString);
+				PerformanceChartItems = PerformanceHistoryUtilities.PerformanceChartItemsForQuizDescriptor(xmlString);
 				// The width is measured before DataSource is set, so the DrawItem calls that
 				// follow already have the column offset.
 				widthOfWidestChapterTitle = WidthOfLongestChapterTitleString();
-				lbPerformance.DataSource = ChapterInfoDicts;
+				lbPerformance.DataSource = PerformanceChartItems;
 				lbPerformance.Refresh();
 			}
 		}
@@ -432,15 +432,15 @@ namespace obvalor
 			btnReviewGradedTest_Click(null, null);
 		}
 		//--------------------------------------------------------------
-		public ArrayList ChapterInfoDicts {
+		public ArrayList PerformanceChartItems {
 			get {
-				return chapterInfoDicts;
+				return performanceChartItems;
 			}
 			set {
-				chapterInfoDicts = value;
+				performanceChartItems = value;
 			}
 		}
-		private ArrayList	chapterInfoDicts;
+		private ArrayList	performanceChartItems;
 
 		//--------------------------------------------------------------
 		private int WidthOfLongestChapterTitleString()
@@ -451,7 +451,7 @@ namespace obvalor
 			System.Drawing.Graphics		dc = this.CreateGraphics();
 
 			// Find the longest string.
-			foreach (PerformanceChartItem performanceChartItem in ChapterInfoDicts) {
+			foreach (PerformanceChartItem performanceChartItem in PerformanceChartItems) {
 				SizeF	sizeF = dc.MeasureString(performanceChartItem.ChapTitle, lbPerformance.Font);
 				int		width = (int) sizeF.Width;
 				if (width > longestWidth)

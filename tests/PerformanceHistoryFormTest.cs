@@ -57,7 +57,7 @@ namespace obvalor
 			PWQuestion first = (PWQuestion)quiz.QuestionsUsed[0];
 			int possible = 0;
 			int correct = 0;
-			foreach (PerformanceChartItem item in history.ChapterInfoDicts)
+			foreach (PerformanceChartItem item in history.PerformanceChartItems)
 			{
 				possible += item.NumPossible;
 				correct += item.NumCorrect;
