@@ -241,9 +241,6 @@ namespace obvalor
                 doc.InnerXml = this.QuizDescriptorToSave;
                 XmlElement el = doc.DocumentElement;
 
-                // remove any ampersands from the user defined name
-                tempStr = tempStr.Replace("&", "");
-
                 // The typed name replaces the descriptor's name after ampersands are removed, for
                 // example "VOR & ILS" becomes "VOR  ILS".
                 el.Attributes["userDefinedName"].Value = tempStr;
